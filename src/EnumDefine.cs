@@ -156,22 +156,6 @@ public enum EM_PlayMovieTrigger
 };
 
 
-/// <summary>
-/// No member has an explicit value, so adding one in the middle renumbers every event after it.
-/// </summary>
-public enum EM_GAMEEVENT
-{
-    ShowShopPanel,
-    UserDataNewValue, //用户资料值改变
-    JSFistEnter,
-
-	EndSlots,
-	EndSlotsChildren,
-	b_fb_share,
-	ResultShareFb
-
-}
-
 public enum EM_TopStyle													// TopList名			
 {
 	None = 0,
