@@ -50,7 +50,7 @@ public class BagInfo_pre : ViewBase
             } else if (!m_IsDownLoadIcon)
             {
                 m_IsDownLoadIcon = true;
-                FB.API(FaceBookHelper.GetPictureURL(myBagInfo.FBId, 64, 64), HttpMethod.GET,Picture_Callback);
+                FB.API(FaceBookHelper.GetPictureURL(myBagInfo.FBId, 64, 64), Facebook.HttpMethod.GET,Picture_Callback);
             }
         }
     }

@@ -19,8 +19,8 @@ public enum EM_SlotsGameStyle
 public enum EM_SoltsIconInfo
 {
 	/// <summary>
-	/// NoSet is 0, the default of an unset field; values 14 and 16 are skipped, so numbering is not
-	/// contiguous.
+	/// NoSet is 0, the default of an unset field; value 16 is skipped, so numbering is not
+	/// contiguous. The members after icon_IconBonus are the names the slot code uses.
 	/// </summary>
 	NoSet = 0,
 	icon_1 = 1,
@@ -39,6 +39,12 @@ public enum EM_SoltsIconInfo
 	icon_changeWild = 15, // <比利时> 变wild
 	icon_SpinBonus = 17, // spin bonus
 	icon_IconBonus = 18, // icon bonus
+	icon_none = NoSet,
+	icon_Multiply = icon_wild,
+	icon_Bonus = icon_bonus,
+	icon_FreeSpin = icon_scattee,
+	icon_Scatter = icon_scattee,
+	icon_Key = 14,
 }
 //玩法类型
 public enum EM_SpecialRewardStyle

@@ -53,7 +53,7 @@ public class FriendListBox_pre : ViewBase
         } else
         {
             // Nothing guards this request, so each call to ShowInfo starts a fresh download.
-            FB.API(FaceBookHelper.GetPictureURL(m_info.FBID, 64, 64), HttpMethod.GET,Picture_Callback);
+            FB.API(FaceBookHelper.GetPictureURL(m_info.FBID, 64, 64), Facebook.HttpMethod.GET,Picture_Callback);
         }
     }
 

@@ -487,7 +487,7 @@ public class GameConsole_pre : ViewBase,EventHandler{
 			if (m_ControlMgr.m_DBMgr.m_slotsDB.V_NoWin == "0") {
 				
 				
-				if (m_ControlMgr.m_DBMgr.m_slotsDB.V_RewardStyle != EM_RewardStyle.showNull) {
+				if (m_ControlMgr.m_DBMgr.m_slotsDB.V_RewardStyle != EM_RewardStyle.noReward) {
 					
 					if (m_ControlMgr.m_DBMgr.m_slotsDB.V_DiamondBarName != "") {
 						if (!m_ControlMgr.m_DBMgr.m_slotsDB.V_IfGetDiamond) {

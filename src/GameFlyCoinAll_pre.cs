@@ -48,7 +48,7 @@ public class GameFlyCoinAll_pre : MonoBehaviour {
     {
         Destroy(gameObject);
     }
-    public void Init(bool fly)
+    public void Init(bool fly = true)
     {
         m_IfStartFly = fly;
         m_FlyTime = UnityEngine.Random.Range(0.2f, 0.5f);

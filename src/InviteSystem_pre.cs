@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LevelDB;
-using JSonClassDef;
+using static LevelDB;
 
 /// <summary>
 /// Friends screen: lists game friends for gifting and social-network friends to invite. Gift rows

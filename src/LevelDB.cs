@@ -1783,7 +1783,7 @@ public class LevelDB : DataBase {
 		}
 		else
 		{
-			func = new NetManager.RequestCallbackStringTable(FundInfo_CallBack);
+			func = new NetManager.RequestCallbackStringTable(xml => FundInfo_CallBack(xml));
 			m_ControlMgr.m_WebHelper.F_PostInfoGetResult("getFund",null,func);
 		}
 	}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Debuger;
 
 /// <summary>
 /// Level and experience bar: animates experience gains, opens the stats counter and the play

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Debuger;
 
 /// <summary>
 /// Frame-by-frame animation: sprites named "01" onward in a built atlas, looped m_AllMaxPic times

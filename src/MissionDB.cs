@@ -1,5 +1,4 @@
 using UnityEngine;
-using XMLTable;
 using System.Collections.Generic;
 using NetManager;
 using System.Xml;
@@ -473,7 +472,7 @@ public class MissionDB : DataBase
     #region http
     public void F_GetAllSlotsInfo()
     {
-        RequestCallbackStringTable SlotsInfo_CBD = new RequestCallbackStringTable(SlotsInfo_CallBack);
+        RequestCallbackStringTable SlotsInfo_CBD = new RequestCallbackStringTable(xml => SlotsInfo_CallBack(xml));
         m_ControlMgr.m_WebHelper.F_PostInfoGetResult("getSlotInfo", null, SlotsInfo_CBD);
     }
 

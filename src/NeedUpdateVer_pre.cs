@@ -93,7 +93,7 @@ public class NeedUpdateVer_pre : ViewBase ,AlertHandler ,EventHandler {
 	void ShowVerChange()
 	{
 		//使用新服务器给的说明
-		if(this.m_ControlMgr.m_PhoneHelper.m_UpdateMsg!=string.Empty)
+		if(m_ControlMgr.m_PhoneHelper.m_UpdateMsg!=string.Empty)
 		{
 			InfoLab.text = m_ControlMgr.m_PhoneHelper.m_UpdateMsg;
 		}

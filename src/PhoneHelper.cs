@@ -1058,7 +1058,7 @@ public class PhoneHelper : ViewBase
   }
 
 
-  public void GetEventTrack(string category, string action, string label, long value)
+  public void GetEventTrack(string category, string action, string label, long value = 1)
   {
     if (m_CheckVerAdd == "http://203.0.113.74:8080/checkGameVersion")
     {

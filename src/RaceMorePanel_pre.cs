@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using FennoNix.Game.Lib;
 using LitJson;
 
 // RaceMoreView---------更多比赛信息界面

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using FennoNix.Game.Lib;
 using LitJson;
 //显示没有登陆FB拉取比赛排名进度用
 public class RaceNoFBLoginPanel_pre : ViewBase 

@@ -1,6 +1,4 @@
 using UnityEngine;
-using FennoNix.Game.Lib;
-using com.facebook.unity;
 using LitJson;
 using Facebook;
 

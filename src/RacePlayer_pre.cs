@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.facebook.unity;
 using LitJson;
 using Facebook;
 //显示玩家比赛列表的排名信息组件
@@ -135,7 +134,7 @@ public class RacePlayer_pre : ViewBase
 				// and caches it under the FBID.
 				HeadIcon.atlas = NorImgAtlas;
 				HeadIcon.spriteName = "NotFBHead";
-				FB.API(FaceBookHelper.GetPictureURL(m_PlayerRankInfo.FBID,128,128), HttpMethod.GET, Picture_Callback);
+				FB.API(FaceBookHelper.GetPictureURL(m_PlayerRankInfo.FBID,128,128), Facebook.HttpMethod.GET, Picture_Callback);
 			}
 		}
 		else

@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.facebook.unity;
 using LitJson;
 using Facebook;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using SetDB;
 using System.Collections.Generic;
 using System;
 using LitJson;

@@ -75,7 +75,7 @@ public class SelfTopInfo_pre : ViewBase
         } else
         {
             // This request has no guard, so showing the banner again starts another download.
-            FB.API(FaceBookHelper.GetPictureURL(m_info.FBId, 64, 64), HttpMethod.GET,Picture_Callback);
+            FB.API(FaceBookHelper.GetPictureURL(m_info.FBId, 64, 64), Facebook.HttpMethod.GET,Picture_Callback);
         }
     }
 

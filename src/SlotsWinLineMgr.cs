@@ -2554,7 +2554,7 @@ public class SlotsWinLineMgr : ViewBase, EventHandler
     private void ShowBlockIcon()
     {
         EM_IconBlockType temIconBlockType = m_ControlMgr.m_DBMgr.m_slotsDB.V_IconBlock;
-        if (temIconBlockType != EM_IconBlockType.noBlock)
+        if (temIconBlockType != EM_IconBlockType.None)
         {
             SlotsReward.F_StartBlockIconAnim(temIconBlockType);
         }
@@ -2568,7 +2568,7 @@ public class SlotsWinLineMgr : ViewBase, EventHandler
     {
         // Completion comes back through MoviePlayEnd, the callback name passed here.
         EM_BigAdminType tempBigIconAdminTye = m_ControlMgr.m_DBMgr.m_slotsDB.V_BigIconAdminType;
-        if (tempBigIconAdminTye != EM_BigAdminType.noType)
+        if (tempBigIconAdminTye != EM_BigAdminType.None)
         {
             m_BigIconAdminOnce = true;
             SlotsReward.F_StartBigIconAnim(tempBigIconAdminTye, this.gameObject, "MoviePlayEnd");

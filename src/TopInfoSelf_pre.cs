@@ -123,7 +123,7 @@ public class TopInfoSelf_pre : ViewBase
                 } else if (!m_IsDownLoadIcon)
                 {
                     m_IsDownLoadIcon = true;
-                    FB.API(FaceBookHelper.GetPictureURL(m_info.FBId, 64, 64), HttpMethod.GET,Picture_Callback);
+                    FB.API(FaceBookHelper.GetPictureURL(m_info.FBId, 64, 64), Facebook.HttpMethod.GET,Picture_Callback);
                 }
             }
         }

@@ -192,14 +192,14 @@ public class TurntableScattar_pre :ViewBase ,AlertHandler ,EventHandler {
 		else
 		{
 			UnregisterObjEvent(this);
-			this.m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.Cancel);	
+			m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.Cancel);	
 		}
 	}
 	
 	//初始化转盘按钮的值
 	void InitTurntable()
 	{		
-		m_TurntableList=this.m_ControlMgr.m_DBMgr.m_slotsDB.V_TurntableScattarList;
+		m_TurntableList=m_ControlMgr.m_DBMgr.m_slotsDB.V_TurntableScattarList;
 
 		// Each of the 5 prize values appears twice on the wheel, so TurntableList needs at least
 		// 10 labels and the DB list at least 5 values.

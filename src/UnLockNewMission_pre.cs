@@ -126,7 +126,7 @@ public class UnLockNewMission_pre : ViewBase ,AlertHandler ,EventHandler {
 			{
 				OnClickClose();
 				//提示需要更新版本
-				this.m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.NewVersionUpdate,"1",null,string.Empty,true);
+				m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.NewVersionUpdate,"1",null,string.Empty,true);
 			}
 			else
 			{
@@ -144,14 +144,14 @@ public class UnLockNewMission_pre : ViewBase ,AlertHandler ,EventHandler {
 				else  //如果没下载好资源包
 				{
 					OnClickClose();
-					MissionDB.MissionInfo temp=this.m_ControlMgr.m_DBMgr.m_MissionDB.F_GetChapterInfoByName(this.m_ControlMgr.m_DBMgr.m_LvDB.V_LvUpOpenMission);
+					MissionDB.MissionInfo temp=m_ControlMgr.m_DBMgr.m_MissionDB.F_GetChapterInfoByName(m_ControlMgr.m_DBMgr.m_LvDB.V_LvUpOpenMission);
 					int nowIndex=temp.Index;
 					// Without the pack, the lobby is reopened on the group holding this level, 6
 					// levels per group; index 13 gives group 2.
-					this.m_ControlMgr.m_DBMgr.m_MissionDB.V_GroupScoreIndex = nowIndex/6;
-					this.m_ControlMgr.m_DBMgr.m_MissionDB.V_NeedIndexVal = nowIndex/6;
-					this.m_ControlMgr.m_ResHelper.F_CleanAllLoadResPack();
-					this.m_ControlMgr.m_DBMgr.F_ChangeScence("Scence", false, true, false);
+					m_ControlMgr.m_DBMgr.m_MissionDB.V_GroupScoreIndex = nowIndex/6;
+					m_ControlMgr.m_DBMgr.m_MissionDB.V_NeedIndexVal = nowIndex/6;
+					m_ControlMgr.m_ResHelper.F_CleanAllLoadResPack();
+					m_ControlMgr.m_DBMgr.F_ChangeScence("Scence", false, true, false);
 				}
 			}
 		}
@@ -159,8 +159,8 @@ public class UnLockNewMission_pre : ViewBase ,AlertHandler ,EventHandler {
 		{
 			Debug.LogError("没有找到对应关卡信息");
 			OnClickClose();
-			this.m_ControlMgr.m_ResHelper.F_CleanAllLoadResPack();
-			this.m_ControlMgr.m_DBMgr.F_ChangeScence("Scence", false, true, false);
+			m_ControlMgr.m_ResHelper.F_CleanAllLoadResPack();
+			m_ControlMgr.m_DBMgr.F_ChangeScence("Scence", false, true, false);
 		}
 	}
 	
@@ -217,8 +217,8 @@ public class UnLockNewMission_pre : ViewBase ,AlertHandler ,EventHandler {
 		else //没有文件
 		{
 			OnClickClose();
-			this.m_ControlMgr.m_ResHelper.F_CleanAllLoadResPack();
-			this.m_ControlMgr. m_DBMgr.F_ChangeScence("Scence", false, true, false);
+			m_ControlMgr.m_ResHelper.F_CleanAllLoadResPack();
+			m_ControlMgr. m_DBMgr.F_ChangeScence("Scence", false, true, false);
 		}
 	}
 }

@@ -128,7 +128,7 @@ public class VipShowInfo_pre : ViewBase, AlertHandler, EventHandler
 		
 		// Shown with group separators and the next level, e.g. 750 points still needed toward
 		// level 4.
-		int NeedExpVal = vipInfo.NextExp - vipInfo.NowExp;
+		long NeedExpVal = vipInfo.NextExp - vipInfo.NowExp;
 		ShowStr = string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(30023), NeedExpVal.ToString("n0"), vipInfo.Lv + 1);
 		NeedExp.text = ShowStr;
 		

@@ -1,0 +1,226 @@
+// Stand-in for the game server: answers each action the client sends with a reply file from stubs/GameServer/replies.
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Web;
+using System.Xml;
+
+namespace GameServer
+{
+	/// <summary>
+	/// An HttpListener on 127.0.0.1. The action is the last segment of the path (/slot/spin,
+	/// /checkGameVersion); its reply is replies/&lt;action&gt;.xml, first in the given folder, then in
+	/// the default one. spin takes replies/spin/*.xml in turn, takes the bet and adds the win.
+	/// </summary>
+	public class Server : IDisposable
+	{
+		private HttpListener m_Listener;
+		private int m_Port;
+		private string m_Folder;
+		private string m_DefaultFolder;
+		private int m_SpinIndex = 0;
+		private int m_FreeSpins = 0;
+		private object m_Lock = new object();
+
+		public Player Player { get; } = new Player();
+
+		/// <summary>The action names received, in order.</summary>
+		public List<string> Requests { get; } = new List<string>();
+
+		public string Address
+		{
+			get { return "http://127.0.0.1:" + m_Port + "/"; }
+		}
+
+		public Server(int port = 0, string repliesFolder = null)
+		{
+			if (port == 0)
+			{
+				TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+				probe.Start();
+				port = ((IPEndPoint)probe.LocalEndpoint).Port;
+				probe.Stop();
+			}
+			m_Port = port;
+			m_DefaultFolder = F_FindDefaultFolder();
+			m_Folder = repliesFolder ?? m_DefaultFolder;
+		}
+
+		public void Start()
+		{
+			m_Listener = new HttpListener();
+			m_Listener.Prefixes.Add(Address);
+			m_Listener.Start();
+			Thread thread = new Thread(F_Listen);
+			thread.IsBackground = true;
+			thread.Start(m_Listener);
+		}
+
+		public void Stop()
+		{
+			if (m_Listener != null)
+			{
+				m_Listener.Close();
+				m_Listener = null;
+			}
+		}
+
+		public void Dispose()
+		{
+			Stop();
+		}
+
+		private void F_Listen(object listener)
+		{
+			while (true)
+			{
+				HttpListenerContext context;
+				try
+				{
+					context = ((HttpListener)listener).GetContext();
+				}
+				catch (Exception)
+				{
+					// Stop closed the listener.
+					return;
+				}
+				F_Answer(context);
+			}
+		}
+
+		private void F_Answer(HttpListenerContext context)
+		{
+			string path = context.Request.Url.AbsolutePath;
+			string action = path.Substring(path.LastIndexOf('/') + 1);
+			string reply;
+			lock (m_Lock)
+			{
+				Requests.Add(action);
+				if (action == "spin")
+				{
+					string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
+					reply = F_Spin(HttpUtility.ParseQueryString(body));
+				}
+				else
+				{
+					reply = F_ReadReply(action + ".xml");
+				}
+				if (reply != null)
+				{
+					reply = F_Fill(reply);
+				}
+			}
+			// An action without a reply file answers 404, which the client takes as a lost connection.
+			byte[] bytes = Encoding.UTF8.GetBytes(reply ?? string.Empty);
+			context.Response.StatusCode = reply == null ? 404 : 200;
+			context.Response.ContentType = "text/xml; charset=utf-8";
+			context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+			context.Response.Close();
+		}
+
+		/// <summary>
+		/// The cost is line x bet, as the client's cost (SlotsMachineDB.costNeedUseInfo); it is not
+		/// taken while free spins last (the previous reply's result@free above 0). The win is the
+		/// reply's result@win; a reply with result@isLvlUp raises the level.
+		/// </summary>
+		private string F_Spin(NameValueCollection fields)
+		{
+			long cost = (long)(int.Parse(fields["line"]) * double.Parse(fields["bet"], CultureInfo.InvariantCulture));
+			bool free = m_FreeSpins > 0;
+			if (!free && cost > Player.Coins)
+			{
+				return F_ReadReply("spin_nocoins.xml");
+			}
+			string[] files = F_SpinFiles();
+			string reply = File.ReadAllText(files[m_SpinIndex % files.Length]);
+			m_SpinIndex++;
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml(reply);
+			XmlElement result = (XmlElement)doc.SelectSingleNode("root/result");
+			if (!free)
+			{
+				Player.Coins -= cost;
+			}
+			m_FreeSpins = 0;
+			if (result != null)
+			{
+				Player.Coins += (long)double.Parse(result.GetAttribute("win"), CultureInfo.InvariantCulture);
+				if (result.HasAttribute("free"))
+				{
+					m_FreeSpins = int.Parse(result.GetAttribute("free"));
+				}
+				if (result.HasAttribute("isLvlUp"))
+				{
+					Player.Level++;
+				}
+			}
+			return reply;
+		}
+
+		private string[] F_SpinFiles()
+		{
+			string[] files = new string[0];
+			if (Directory.Exists(Path.Combine(m_Folder, "spin")))
+			{
+				files = Directory.GetFiles(Path.Combine(m_Folder, "spin"), "*.xml");
+			}
+			if (files.Length == 0)
+			{
+				files = Directory.GetFiles(Path.Combine(m_DefaultFolder, "spin"), "*.xml");
+			}
+			Array.Sort(files, StringComparer.Ordinal);
+			return files;
+		}
+
+		private string F_ReadReply(string name)
+		{
+			foreach (string folder in new string[] { m_Folder, m_DefaultFolder })
+			{
+				string file = Path.Combine(folder, name);
+				if (File.Exists(file))
+				{
+					return File.ReadAllText(file);
+				}
+			}
+			return null;
+		}
+
+		private string F_Fill(string reply)
+		{
+			return reply
+				.Replace("{id}", Player.Id)
+				.Replace("{coins}", Player.Coins.ToString(CultureInfo.InvariantCulture))
+				.Replace("{diamonds}", Player.Diamonds.ToString(CultureInfo.InvariantCulture))
+				.Replace("{level}", Player.Level.ToString(CultureInfo.InvariantCulture))
+				.Replace("{exp}", Player.Exp.ToString(CultureInfo.InvariantCulture))
+				.Replace("{bet}", Player.Bet.ToString(CultureInfo.InvariantCulture))
+				.Replace("{isnew}", Player.IsNew ? "1" : "0")
+				.Replace("{guide}", Player.IsNew ? "0" : "1")
+				.Replace("{time}", DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString(CultureInfo.InvariantCulture))
+				.Replace("{server}", "127.0.0.1:" + m_Port);
+		}
+
+		/// <summary>stubs/GameServer/replies, looked for upwards from the program's folder, then from the current one.</summary>
+		private static string F_FindDefaultFolder()
+		{
+			foreach (string start in new string[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
+			{
+				for (DirectoryInfo dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
+				{
+					string folder = Path.Combine(dir.FullName, "stubs", "GameServer", "replies");
+					if (Directory.Exists(folder))
+					{
+						return folder;
+					}
+				}
+			}
+			return null;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+// Stand-in for UnityEngine.Space: the frame a rotation is given in.
+namespace UnityEngine
+{
+	public enum Space
+	{
+		World = 0,
+		Self = 1
+	}
+}

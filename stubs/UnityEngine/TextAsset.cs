@@ -1,0 +1,35 @@
+// Stand-in for UnityEngine.TextAsset: a text file loaded as an asset.
+using System.Text;
+
+namespace UnityEngine
+{
+	public sealed class TextAsset : Object
+	{
+		internal byte[] m_Bytes;
+
+		internal TextAsset(string name, byte[] bytes)
+		{
+			this.name = name;
+			m_Bytes = bytes;
+		}
+
+		public string text
+		{
+			get
+			{
+				int skip = m_Bytes.Length >= 3 && m_Bytes[0] == 0xEF && m_Bytes[1] == 0xBB && m_Bytes[2] == 0xBF ? 3 : 0;
+				return Encoding.UTF8.GetString(m_Bytes, skip, m_Bytes.Length - skip);
+			}
+		}
+
+		public byte[] bytes
+		{
+			get { return m_Bytes; }
+		}
+
+		public override string ToString()
+		{
+			return text;
+		}
+	}
+}

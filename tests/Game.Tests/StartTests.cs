@@ -1,0 +1,32 @@
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class StartTests
+{
+	/// <summary>A new data folder and, where given, reply files that replace the server's own.</summary>
+	public static Program Boot(params string[] replies)
+	{
+		string data = Path.Combine(Path.GetTempPath(), "slotgame-tests", Path.GetRandomFileName());
+		string folder = Path.Combine(data, "replies");
+		Directory.CreateDirectory(folder);
+		for (int i = 0; i + 1 < replies.Length; i += 2)
+		{
+			File.WriteAllText(Path.Combine(folder, replies[i]), replies[i + 1]);
+		}
+		return new Program(data, folder);
+	}
+
+	[Fact]
+	public void StartUpReachesTheSlotMachineWithTheServersCoins()
+	{
+		Program host = Boot();
+		host.Server.Player.Coins = 12345;
+		string screen = host.Execute("wait 15");
+		host.Server.Stop();
+		Assert.Contains("[scene Game]", screen);
+		Assert.Contains("Console/GoldNum: 12,345", screen);
+		Assert.Contains("Console/Bet: 1", screen);
+	}
+}
