@@ -16,6 +16,7 @@ public class Program
 	public Program(string dataFolder = null, string repliesFolder = null)
 	{
 		Engine.Reset();
+		Engine.Verbose = Environment.GetEnvironmentVariable("HOST_VERBOSE") == "1";
 		Engine.PersistentDataPath = dataFolder ?? System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".slotgame");
 		Server = new GameServer.Server(0, repliesFolder);
 		Server.Start();

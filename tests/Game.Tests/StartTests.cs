@@ -1,4 +1,5 @@
 using System.IO;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -28,5 +29,21 @@ public class StartTests
 		Assert.Contains("[scene Game]", screen);
 		Assert.Contains("Console/GoldNum: 12,345", screen);
 		Assert.Contains("Console/Bet: 1", screen);
+	}
+
+	[Fact]
+	public void EmptyLoadingReplyShowsTheRetryAlertWhoseButtonRetries()
+	{
+		Program host = Boot("getLoadingInfo.xml", "<root></root>");
+		string screen = host.Execute("wait 15");
+		Assert.Contains("Connection lost", screen);
+		Assert.DoesNotContain("[scene Game]", screen);
+
+		File.Delete(Path.Combine(Engine.PersistentDataPath, "replies", "getLoadingInfo.xml"));
+		host.Execute("click MessageBox_pre.OnClickClose");
+		screen = host.Execute("wait 15");
+		host.Server.Stop();
+		Assert.Contains("[scene Game]", screen);
+		Assert.Contains("Console/GoldNum: 5,000", screen);
 	}
 }
