@@ -63,7 +63,7 @@ public class Program
 			case "click":
 				return Click(word.Length > 1 ? word[1] : string.Empty);
 			case "show":
-				return Show();
+				return Show(word.Length > 1 ? word[1] : null);
 		}
 		return "commands: click Class.Method, wait seconds, esc, show, quit";
 	}
@@ -83,19 +83,57 @@ public class Program
 		return Show();
 	}
 
-	/// <summary>The visible labels and sprites of the scene tree.</summary>
-	public string Show()
+	/// <summary>
+	/// The open alert windows, then the visible labels of the scene tree; with a path (show
+	/// GameView/Console), the labels and the sprites' names under that object.
+	/// </summary>
+	public string Show(string path = null)
 	{
 		StringBuilder screen = new StringBuilder();
 		screen.Append("[scene ").Append(Scenes.Current).Append("]\n");
 		foreach (GameObject root in Engine.RootObjects)
 		{
-			Print(root.transform, root.name, screen);
+			// AlertMgr opens each window under its root object "Alert", named after the window's style.
+			for (int i = 0; root.name == "Alert" && i < root.transform.childCount; i++)
+			{
+				screen.Append("[alert ").Append(root.transform.GetChild(i).name).Append("]\n");
+			}
+		}
+		foreach (GameObject root in Engine.RootObjects)
+		{
+			if (path == null)
+			{
+				Print(root.transform, root.name, screen, false);
+				continue;
+			}
+			string[] step = path.Split('/');
+			Transform node = step[0] == root.name ? root.transform : null;
+			for (int i = 1; node != null && i < step.Length; i++)
+			{
+				node = Child(node, step[i]);
+			}
+			if (node != null)
+			{
+				Print(node, path, screen, true);
+			}
 		}
 		return screen.ToString();
 	}
 
-	static void Print(Transform node, string path, StringBuilder screen)
+	// The child of that name, or null (Transform.Find would make one under a placeholder).
+	static Transform Child(Transform parent, string name)
+	{
+		for (int i = 0; i < parent.childCount; i++)
+		{
+			if (parent.GetChild(i).name == name)
+			{
+				return parent.GetChild(i);
+			}
+		}
+		return null;
+	}
+
+	static void Print(Transform node, string path, StringBuilder screen, bool sprites)
 	{
 		if (!node.gameObject.activeSelf)
 		{
@@ -108,10 +146,17 @@ public class Program
 				screen.Append(path).Append(": ").Append(label.text.Replace("\n", " ")).Append('\n');
 			}
 		}
+		foreach (UISprite sprite in node.GetComponents<UISprite>())
+		{
+			if (sprites && sprite.enabled && !string.IsNullOrEmpty(sprite.spriteName))
+			{
+				screen.Append(path).Append(": [").Append(sprite.spriteName).Append("]\n");
+			}
+		}
 		for (int i = 0; i < node.childCount; i++)
 		{
 			Transform child = node.GetChild(i);
-			Print(child, path + "/" + child.name, screen);
+			Print(child, path + "/" + child.name, screen, sprites);
 		}
 	}
 }

@@ -8,20 +8,68 @@ using UnityEngine;
 /// are not written. An entry is "path:Component"; a path step starting with '-' is an object that
 /// starts hidden. The parts of a scene are added in order, so a view comes after the panels that its
 /// fields name. An entry "path.field=path" points a field of a component on the first object at the second object,
-/// as a scene wires it.
+/// as a scene wires it; for a string field the right side is the text itself.
 /// </summary>
 public static class Scenes
 {
+	// The bonus-game scenes, which SlotsWinLineMgr picks by the level's game type, hold the same parts.
+	static readonly string[] MiniGame = { "MiniGame/StartWin:GameBaseStart_pre", "MiniGame/MulitInfo:InfoAddMulit_pre",
+		"MiniGame/ScoreInfo:InfoGetScore_pre", "MiniGame:MiniPlayMgr" };
+
 	public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
 	{
 		{ "UserLogin", new[] { "DataMgr:ControlMgr", "UserLoginView/InitPanel:UserInitMgr", "UserLoginView/-LoginPanel:UserLoginMgr",
 			"UserLoginView/-LoadingPanel:UserLoadingMgr", "UserLoginView:UserLoginView",
 			"UserLoginView/InitPanel.ViewObj=UserLoginView", "UserLoginView/LoginPanel.ViewObj=UserLoginView",
 			"UserLoginView/LoadingPanel.ViewObj=UserLoginView" } },
-		{ "Game", new[] { "GameView:GameView", "GameView/SlotsPanel:SlotsPanelMgr", "GameView/Console:GameConsole_pre",
-			"GameView/WinLine:SlotsWinLineMgr", "GameView/Reward:SlotsAndRewardMgr", "GameView/PlayTable:PlayTableMgr",
-			"GameView/CollectBox:Btn_CollectBoxGame_pre", "GameView/TopBar:GoldGiftFriendBoxGame_pre", "GameView/LvExp:LvExpShow_pre",
-			"GameView/FreeSpin:ShowFreeSpin_pre" } },
+		{ "Game", new[] { "GameView:GameView", "GameView/SlotsPanel:SlotsPanelMgr", "GameView/WinLine:SlotsWinLineMgr",
+			"GameView/Console:GameConsole_pre", "GameView/Reward:SlotsAndRewardMgr", "GameView/PlayTable:PlayTableMgr",
+			"GameView/CollectBox:Btn_CollectBoxGame_pre", "GameView/TopBar:GoldGiftFriendBoxGame_pre", "GameView/LvExp/-History:RaceScenceHistory_pre",
+			"GameView/LvExp:LvExpShow_pre", "GameView/LvExp/HistoryAnim.eventReceiver=GameView/LvExp",
+			"GameView/LvExp/HistoryAnim.callWhenFinished=OnHistoryEnd", "GameView/Race/NoRace:RaceNoRacePanel_pre",
+			"GameView/Race/-NoFBLogin:RaceNoFBLoginPanel_pre", "GameView/Race/-StartRace/Player1:RacePlayer_pre",
+			"GameView/Race/-StartRace/Player2:RacePlayer_pre", "GameView/Race/-StartRace/Player3:RacePlayer_pre",
+			"GameView/Race/-StartRace:RaceStartRacePanel_pre", "GameView/Race/StartRace.PlayerInfo_1=GameView/Race/StartRace/Player1",
+			"GameView/Race/StartRace.PlayerInfo_2=GameView/Race/StartRace/Player2",
+			"GameView/Race/StartRace.PlayerInfo_3=GameView/Race/StartRace/Player3", "GameView/Race/More/History:RaceHistory_pre",
+			"GameView/Race/More/Rank:RaceRank_pre", "GameView/Race/More/Reward:RaceReward_pre", "GameView/Race/More:RaceMorePanel_pre",
+			"GameView/Race/More/MoreInfoOpen.eventReceiver=GameView/Race/More",
+			"GameView/Race/More/MoreInfoOpen.callWhenFinished=MoreInfoPlayEnd",
+			"GameView/FreeSpin:ShowFreeSpin_pre", "GameView/-SettingPanel:SettingSelPanel2_pre",
+			"GameView/PlayTable/-PlayTable:PlayTablePanel_pre", "GameView/PlayTable/PlayTable/ChildRoot:PlayTableGroupMgr",
+			"GameView/PlayTable/-Prefabs/PlayTableBGPre:PlayTableSonBG_pre", "GameView/PlayTable.PlayTableBGPre=GameView/PlayTable/Prefabs/PlayTableBGPre",
+			"GameView/PlayTable/Prefabs/PlayTableBGPre/BGAlpha.eventReceiver=GameView/PlayTable/Prefabs/PlayTableBGPre",
+			"GameView/PlayTable/Prefabs/PlayTableBGPre/BGAlpha.callWhenFinished=OnEndPlayTable",
+			"GameView/WinLine.SlotLineIdLab=GameView/WinLine/SlotLinePre/SlotLineIdLab",
+			"GameView/WinLine.SlotLineBonusLab=GameView/WinLine/SlotLinePre/SlotLineBonusLab",
+			"GameView/Console.AutoSpinPlane=GameView/Console/Auto/-AutoSpinPlane" } },
+		{ "Scence", new[] { "ScenceView:ScenceView", "ScenceView/-Settings:SettingSelPanel_pre", "ScenceView/Menu:SettingSelPanel2_pre",
+			"ScenceView/TopBar:GoldGiftsFriendBox_pre", "ScenceView/SelfTop:SelfTopInfo_pre", "ScenceView/LvExp:LvExpShow_pre", "ScenceView/-Tips:NoviceTipsScence_pre",
+			"ScenceView/CollectBox:CollectBox_pre", "ScenceView/Missions:MissionGroupMgr", "ScenceView/Activity/Cards:UICenterOnChild_Old",
+			"ScenceView/Activity:ActivityWindow_pre", "ScenceView/JackPot:JackPotMove_pre", "ScenceView/VideoCoins:VideoCoins_pre",
+			"ScenceView/CoolDownShopping:CoolDownShopping_pre", "ScenceView/CollectFast:CollectFast_pre", "ScenceView/DoubleVip:DoubleVip_pre",
+			"ScenceView/ExpDouble:ExpDouble_pre", "ScenceView/TruBo:TruBo_pre", "ScenceView/WinDouble:WinDouble_pre",
+			"ScenceView/RaceDouble:RaceDouble_pre", "ScenceView.SettingPanel=ScenceView/Settings", "ScenceView.NoviceTips=ScenceView/Tips",
+			"ScenceView.Center=ScenceView/Missions", "ScenceView/Activity.ActivityRoot=ScenceView/Activity/Cards" } },
+		{ "MiniGame", MiniGame }, { "Redouble", MiniGame }, { "SameDouble", MiniGame }, { "PicksDouble", MiniGame },
+		{ "PicksMutli", MiniGame },
+	};
+
+	/// <summary>The length a scene gives each inspector array (and list) that the code indexes.</summary>
+	public static readonly Dictionary<string, int> Lengths = new Dictionary<string, int>
+	{
+		{ "Slots_5_3Pre.RowLists", 5 }, { "SlotsAndRewardMgr.ObjLists", 4 }, { "SlotsWinLineMgr.BoxEffList", 1 },
+		{ "SlotsWinLineMgr.BoxEffList4_5", 1 }, { "SpeedUpAnim_pre.SpeedEffList", 1 }, { "CountLevel_pre.ObjMiddle", 3 },
+		{ "CountLevel_pre.EffForm", 5 }, { "CountLevel_pre.EffTo", 5 }, { "CountLevel_pre.ImgMiddle", 5 }, { "CountLevel_pre.LabLevel", 5 },
+		{ "GameFlyCoinAll_pre.Flys", 4 },
+		{ "MiniPlayMgr.BoxList", 9 }, { "BoxAnim_pre.mushroomList", 9 }, { "MiniGameStart_pre.StartEffList", 1 },
+		{ "MiniGameStart_pre.StartEffTime", 1 },
+		{ "CollectBox_pre.TimeObjs", 5 },
+		{ "Shop_pre.Palnes", 4 }, { "Shop_pre.Sprites", 4 }, { "Shop_pre.DiamondValues", 6 }, { "Shop_pre.DiamondPrice", 6 },
+		{ "Shop_pre.WildValues", 6 }, { "Shop_pre.WildPrice", 6 }, { "Shop_pre.DoubleValues", 6 }, { "Shop_pre.DoublePrice", 6 },
+		{ "LvExpShow_pre.EffListList", 6 },
+		{ "NotEnoughCoinBox_pre.PointsList", 3 }, { "NotEnoughCoinBox_pre.CoinsList", 3 }, { "NotEnoughCoinBox_pre.PricesList", 3 },
+		{ "NotEnoughCoinBox_pre.BtnBox", 3 }, { "NotEnoughCoinBox_pre.BtnImg", 3 },
 	};
 
 	static readonly Assembly Game = Assembly.Load("Game");
@@ -31,6 +79,10 @@ public static class Scenes
 	public static void Build(string name)
 	{
 		Current = name;
+		foreach (KeyValuePair<string, int> length in Lengths)
+		{
+			Engine.ArrayLengths[length.Key] = length.Value;
+		}
 		if (!Table.ContainsKey(name))
 		{
 			Console.WriteLine("Host: no scene \"" + name + "\" in the scene table");
@@ -57,18 +109,24 @@ public static class Scenes
 	static void Wire(string entry)
 	{
 		string[] part = entry.Split('=', '.');
-		GameObject target = Path(part[2]);
 		foreach (Component owner in Path(part[0]).GetComponents<Component>())
 		{
 			FieldInfo field = owner.GetType().GetField(part[1]);
-			if (field != null)
+			if (field != null && field.FieldType == typeof(string))
 			{
+				// A method name, such as the message a tween sends when it ends.
+				field.SetValue(owner, part[2]);
+			}
+			else if (field != null)
+			{
+				GameObject target = Path(part[2]);
 				field.SetValue(owner, field.FieldType == typeof(GameObject) ? (object)target : target.GetComponent(field.FieldType));
 			}
 		}
 	}
 
-	// Finds or creates each step of the path from the scene root; a hidden step is created inactive.
+	// Finds or creates each step of the path from the scene root; a hidden step is made or set inactive
+	// (a placeholder that a scene keeps hidden, such as GameView.SettingPanel).
 	static GameObject Path(string path)
 	{
 		Transform parent = null;
@@ -92,6 +150,10 @@ public static class Scenes
 			else
 			{
 				go = found.gameObject;
+				if (step.StartsWith("-"))
+				{
+					go.SetActive(false);
+				}
 			}
 			parent = go.transform;
 		}

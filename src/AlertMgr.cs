@@ -54,6 +54,7 @@ public class AlertMgr
 		{ EM_AlertStyle.FreeBet, "FreeBet_pre" },
 		{ EM_AlertStyle.NotEnoughCoinsAd, "MoneyNotEnoughAd_pre" },
 		{ EM_AlertStyle.GiftsSystem, "GiftSystem_pre" },
+		{ EM_AlertStyle.SendGift, "GiftSystem_pre" },
 		{ EM_AlertStyle.Respin, "ReSpinStart_pre" },
 		{ EM_AlertStyle.BackToLobby, "BackToLobby_pre" },
 		{ EM_AlertStyle.SelectFreeSpin, "FreeSpinSelect_pre" },
@@ -64,7 +65,8 @@ public class AlertMgr
 		{ EM_AlertStyle.MiniGameStart, "MiniGameStart_pre" },
 		{ EM_AlertStyle.TurntableScattar, "TurntableScattar_pre" },
 		{ EM_AlertStyle.BeforeBigWinEff, "BeforeBigWin_pre" },
-		{ EM_AlertStyle.RateUsGifts, "RateUsGift_pre" }
+		{ EM_AlertStyle.RateUsGifts, "RateUsGift_pre" },
+		{ EM_AlertStyle.DayBouns2, "DayBouns_pre" }
 	};
 
 	private List<AlertInfo> m_WaitList = new List<AlertInfo>();

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Advertisements;
 
 /// <summary>
 /// The game's hub, on the object named "DataMgr" (the Java callbacks' target) that is kept across
@@ -39,11 +40,11 @@ public class ControlMgr : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Checks for a video ad: MoneyNotEnoughAd 6 when one can play, 7 when none.
+	/// Checks the video ad service for an ad: MoneyNotEnoughAd 6 when one can play, 7 when none.
 	/// </summary>
 	public void StartAdFirst()
 	{
-		m_EventMgr.SendEvent(EM_GAMEEVENT.MoneyNotEnoughAd, m_PhoneHelper.CheckAd() ? 6 : 7);
+		m_EventMgr.SendEvent(EM_GAMEEVENT.MoneyNotEnoughAd, Advertisement.IsReady() ? 6 : 7);
 	}
 
 	/// <summary>
@@ -51,10 +52,10 @@ public class ControlMgr : MonoBehaviour
 	/// </summary>
 	public void StartAd()
 	{
-		if (m_PhoneHelper.CheckAd())
+		if (Advertisement.IsReady())
 		{
 			m_EventMgr.SendEvent(EM_GAMEEVENT.MoneyNotEnoughAd, 1);
-			m_PhoneHelper.StartADPlay();
+			StartBrandEngage();
 		}
 		else
 		{
@@ -62,9 +63,25 @@ public class ControlMgr : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Shows the video; its end comes back as OnMBEResultReceived, a failure as
+	/// OnSPBrandEngageErrorReceived.
+	/// </summary>
 	public void StartBrandEngage()
 	{
-		m_PhoneHelper.StartADPlay();
+		ShowOptions options = new ShowOptions();
+		options.resultCallback = delegate(ShowResult result)
+		{
+			if (result == ShowResult.Finished)
+			{
+				OnMBEResultReceived("CLOSE_FINISHED");
+			}
+			else
+			{
+				OnSPBrandEngageErrorReceived(result.ToString());
+			}
+		};
+		Advertisement.Show(null, options);
 	}
 
 	/// <summary>

@@ -137,6 +137,13 @@ public class DBMgr : ViewBase
 
 	private void LoadScence()
 	{
+		// A machine chosen in the lobby or in the unlocked-machine window names its pack in
+		// PackName: the pack is loaded and the machine set up before its Game scene loads.
+		if (m_ScenceName == "Game" && PackName != string.Empty)
+		{
+			m_ControlMgr.m_ResHelper.F_LoadResPack(PackName, PackPath, gameObject, "LoadPackFinsh_CallBack", false);
+			return;
+		}
 		m_IfAnimEnd = false;
 		V_IfChangeing = false;
 		m_ControlMgr.m_AlertMgr.F_CloseAllAlert();
@@ -146,5 +153,13 @@ public class DBMgr : ViewBase
 			m_ChangeAnim.F_ShowAAnim(false);
 			m_ChangeAnim = null;
 		}
+	}
+
+	// ResHelper calls this by name when the chosen pack is loaded.
+	void LoadPackFinsh_CallBack(string Result)
+	{
+		m_slotsDB.F_InitSlots(m_MissionDB.F_GetChapterInfoByName(PackNameRes));
+		PackName = string.Empty;
+		LoadScence();
 	}
 }

@@ -193,7 +193,7 @@ public class MoneyNotEnoughAd_pre : ViewBase, AlertHandler, EventHandler
         if (m_Static == 0)
         {
             m_ControlMgr.m_DBMgr.m_LvDB.F_ChangePlayerPointOnly(m_ControlMgr.m_DBMgr.m_BagDB.V_AdCoins);
-            m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.OnlyAddCoinAdmin, (object)m_ControlMgr.m_DBMgr.m_BagDB.V_AdCoins, null);
+            m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.OnlyAddCoinAdmin, (object)m_ControlMgr.m_DBMgr.m_BagDB.V_AdCoins, false);
         }
         else if (m_Static == 1)
         {

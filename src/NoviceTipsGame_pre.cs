@@ -3,8 +3,8 @@ using UnityEngine;
 /// <summary>
 /// The new player's hints on the slot screen while SettingDB.V_NoviceTips is 0 (GameConsole_pre
 /// plays those spins locally): first the spin button; once that spin has paid, the bet plus
-/// button; then the minus button. The minus press ends the tutorial (V_NoviceTips 1): the hints go
-/// and the next spins are real.
+/// button; then the minus button. The minus press ends the tutorial (V_NoviceTips 1): the hints go,
+/// a new player's gift is shown (Welcome_pre) and the next spins are real.
 /// </summary>
 public class NoviceTipsGame_pre : ViewBase
 {
@@ -53,6 +53,12 @@ public class NoviceTipsGame_pre : ViewBase
 		{
 			MinusTips.SetActive(false);
 			m_ControlMgr.m_DBMgr.m_SettingDB.V_NoviceTips = 1;
+			// A new player's gift (LevelDB's novice gift) is shown once the tutorial is over.
+			if (m_ControlMgr.m_DBMgr.m_LvDB.V_IFNoviceShow)
+			{
+				m_ControlMgr.m_DBMgr.m_LvDB.V_IFNoviceShow = false;
+				m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.WelcomeNovice);
+			}
 		}
 	}
 }

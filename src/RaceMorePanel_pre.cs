@@ -21,14 +21,55 @@ public class RaceMorePanel_pre : ViewBase,EventHandler
 	private EM_ShowRaceInfo m_MoreType = EM_ShowRaceInfo.None;
 
 	public GameObject Race2XEff;			//2倍比赛ui特效
+
+	//比赛进度面板
+	public RaceNoRacePanel_pre NoRacePanel;
+	public RaceNoFBLoginPanel_pre NoFBLoginPanel;
+	public RaceStartRacePanel_pre StartRacePanel;
+	private bool m_IsShowMore = false;
 	// Use this for initialization
 	void Start () 
 	{
 		safeUseDB();
+		RegisterEventHandle(EM_GAMEEVENT.RaceOpenValue, this);
+		RegisterEventHandle(EM_GAMEEVENT.RaceInfoChange, this);
 	}
 	
+	/// <summary>
+	/// A race that opens is fetched ("tournament"); its info starts the countdown panel, and for a
+	/// Facebook player the rows of the near ranks. Otherwise the no-race panel shows.
+	/// </summary>
 	public void HandleEventMsg(EM_GAMEEVENT EventId,System.Object Parameter1,System.Object Parameter2)
-	{}
+	{
+		if(EventId == EM_GAMEEVENT.RaceOpenValue && m_ControlMgr.m_DBMgr.m_RaceDB.V_IsOpenRace)
+		{
+			m_ControlMgr.m_DBMgr.m_RaceDB.F_GetRaceInfo();
+		}
+		else if(EventId == EM_GAMEEVENT.RaceInfoChange && m_ControlMgr.m_DBMgr.m_RaceDB.V_IsOpenRace)
+		{
+			NoRacePanel.gameObject.SetActive(false);
+			NoFBLoginPanel.gameObject.SetActive(true);
+			NoFBLoginPanel.InitRaceBegin();
+			if(m_ControlMgr.m_DBMgr.m_LvDB.V_IsFbLogin)
+			{
+				StartRacePanel.gameObject.SetActive(true);
+				StartRacePanel.F_InitRacePlayerInfo();
+			}
+		}
+		else
+		{
+			NoRacePanel.gameObject.SetActive(true);
+			NoFBLoginPanel.gameObject.SetActive(false);
+			StartRacePanel.gameObject.SetActive(false);
+		}
+	}
+
+	//点击比赛面板,打开或关闭更多信息
+	void OnClickMore()
+	{
+		m_IsShowMore = !m_IsShowMore;
+		F_SetMorePanel(m_IsShowMore);
+	}
 	
 	public void F_SetMorePanel(bool isShow)
 	{

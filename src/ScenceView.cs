@@ -767,6 +767,21 @@ public class ScenceView : ViewBase, EventHandler
             return;
         }
 
+        if (!CheckHasFBInviteBonus())
+        {
+            return;
+        }
+
+        if (!CheckHasBagBonus())
+        {
+            return;
+        }
+
+        if (!CheckStartGameBag())
+        {
+            return;
+        }
+
         ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.F_GetAllNews();
 
         // Set the flag before showing the card popup; its close callback re-enters this method,
@@ -894,7 +909,8 @@ public class ScenceView : ViewBase, EventHandler
     void CloseBagBonus()
     {
         ViewBase.m_ControlMgr.m_DBMgr.m_BagDB.V_BagBonusList.Clear();
-        CheckNeedShowOtherWin();
+        // The bag's window lists the gifts again and takes them; the chain goes on when it closes.
+        ViewBase.m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.CheckBag, string.Empty, gameObject, "CloseOtherWin", true);
     }
 
 	private void SyncMissionAndPay()

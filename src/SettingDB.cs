@@ -2068,6 +2068,8 @@ public class SettingDB : DataBase
     }
     private void Rate_CallBack(string xml)
     {
+        // The rating's answer opens the rate-us gift (the top bars answer RateUsWindow).
+        m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.RateUsWindow, null, null);
     }
     /// <summary>
     /// Only the first type-3 activity in enumeration order decides the result. Its CountTime must

@@ -1931,6 +1931,12 @@ public class SlotsWinLineMgr : ViewBase, EventHandler
             }
             m_ControlMgr.m_DBMgr.m_SettingDB.V_NoviceTipsSecond = 1;
         }
+        // A level-up that opens a machine shows it next; its window calls CloseOpenNewMission.
+        if (m_ControlMgr.m_DBMgr.m_LvDB.V_LvUpOpenMission != string.Empty)
+        {
+            m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.OpenNewMission, string.Empty, this.gameObject, "CloseOpenNewMission");
+            return;
+        }
         SpinEndShowWinRule();
     }//关闭升级动画
 

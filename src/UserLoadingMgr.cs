@@ -122,9 +122,8 @@ public class UserLoadingMgr : ViewBase, EventHandler
                     {
                         m_CheckFacebookLogin = true;
                         m_ControlMgr.m_DBMgr.m_slotsDB.F_InitSlots(m_ControlMgr.m_DBMgr.m_MissionDB.F_GetChapterInfoByName(PackNameRes));
-                        // This branch never sets m_IfLoadEnd2, so the scene-end step below does
-                        // not run for this path.
                         m_ControlMgr.m_DBMgr.F_ChangeScence("Game", true, true);
+                        m_IfLoadEnd2 = true;
                     }
                     else if (prog_Load.sliderValue >= 0.75f && m_IfLoadEnd)
                     {

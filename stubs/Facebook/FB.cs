@@ -1,5 +1,6 @@
 // Stand-in for the Facebook SDK: a plain sign-in of one local player; every call answers at once.
 using System.Collections.Generic;
+using System.IO;
 using Facebook;
 using Facebook.MiniJSON;
 using UnityEngine;
@@ -8,12 +9,26 @@ public static class FB
 {
 	const string LocalUserId = "10000000001";
 
+	// The local player's two friends, as "/me" and "/me/friends" list them.
+	const string Friends = "{\"data\":[{\"id\":\"10000000002\",\"name\":\"Friend One\"},{\"id\":\"10000000003\",\"name\":\"Friend Two\"}]}";
+
+	// The SDK keeps its session on the device; here a file in the game's data folder.
+	static string SessionFile
+	{
+		get { return Path.Combine(Application.persistentDataPath, "fb_session"); }
+	}
+
 	public static bool IsLoggedIn { get; private set; }
 
 	public static string UserId { get; private set; } = "";
 
+	/// <summary>
+	/// Restores the session a sign-in left on the device, as the SDK does at start.
+	/// </summary>
 	public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null, string authResponse = null)
 	{
+		IsLoggedIn = File.Exists(SessionFile);
+		UserId = IsLoggedIn ? LocalUserId : "";
 		if (onInitComplete != null)
 		{
 			onInitComplete();
@@ -24,6 +39,7 @@ public static class FB
 	{
 		IsLoggedIn = true;
 		UserId = LocalUserId;
+		File.WriteAllText(SessionFile, LocalUserId);
 		Answer(callback, new FBResult("{\"is_logged_in\":true,\"user_id\":\"" + LocalUserId + "\",\"access_token\":\"local\"}"));
 	}
 
@@ -31,11 +47,12 @@ public static class FB
 	{
 		IsLoggedIn = false;
 		UserId = "";
+		File.Delete(SessionFile);
 	}
 
 	/// <summary>
-	/// Pictures answer a blank texture, "/me" answers the local player (with no friends), and
-	/// every other query (friend lists) an empty list.
+	/// Pictures answer a blank texture, "/me" answers the local player with the friends, and every
+	/// other query (friend lists) the friends.
 	/// </summary>
 	public static void API(string query, HttpMethod method, FacebookDelegate callback = null, Dictionary<string, string> formData = null)
 	{
@@ -48,11 +65,11 @@ public static class FB
 		}
 		else if (path == "/me" || path == "me")
 		{
-			result = new FBResult("{\"id\":\"" + LocalUserId + "\",\"name\":\"Local Player\",\"first_name\":\"Local\",\"friends\":{\"data\":[]}}");
+			result = new FBResult("{\"id\":\"" + LocalUserId + "\",\"name\":\"Local Player\",\"first_name\":\"Local\",\"friends\":" + Friends + "}");
 		}
 		else
 		{
-			result = new FBResult("{\"data\":[]}");
+			result = new FBResult(Friends);
 		}
 		Answer(callback, result);
 	}

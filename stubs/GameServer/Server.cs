@@ -18,7 +18,7 @@ namespace GameServer
 	/// /checkGameVersion); its reply is replies/&lt;action&gt;.xml, first in the given folder, then in
 	/// the default one. spin takes replies/spin/*.xml in turn, takes the bet and adds the win.
 	/// </summary>
-	public class Server : IDisposable
+	public partial class Server : IDisposable
 	{
 		private HttpListener m_Listener;
 		private int m_Port;
@@ -107,6 +107,15 @@ namespace GameServer
 					string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
 					reply = F_Spin(HttpUtility.ParseQueryString(body));
 				}
+				else if (action == "playMiniGame")
+				{
+					reply = F_MiniGame();
+				}
+				else if (F_IsAccountAction(action))
+				{
+					string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
+					reply = F_Account(action, HttpUtility.ParseQueryString(body));
+				}
 				else
 				{
 					reply = F_ReadReply(action + ".xml");
@@ -127,7 +136,7 @@ namespace GameServer
 		/// <summary>
 		/// The cost is line x bet, as the client's cost (SlotsMachineDB.costNeedUseInfo); it is not
 		/// taken while free spins last (the previous reply's result@free above 0). The win is the
-		/// reply's result@win; a reply with result@isLvlUp raises the level.
+		/// reply's result@win; a reply with result@isLvlUp raises the level and pays its bonus.
 		/// </summary>
 		private string F_Spin(NameValueCollection fields)
 		{
@@ -158,7 +167,33 @@ namespace GameServer
 				if (result.HasAttribute("isLvlUp"))
 				{
 					Player.Level++;
+					// The new level's bonus (getSlotLvlUp's lvbonus) is paid with this spin, in the coins it reports.
+					XmlDocument levelUp = new XmlDocument();
+					levelUp.LoadXml(F_ReadReply("getSlotLvlUp.xml"));
+					Player.Coins += long.Parse(((XmlElement)levelUp.SelectSingleNode("root/player")).GetAttribute("lvbonus"));
 				}
+			}
+			return reply;
+		}
+
+		/// <summary>
+		/// The mini-game's win, the picks' rewards times game@mulit, is added to the coins that the
+		/// reply's plg reports.
+		/// </summary>
+		private string F_MiniGame()
+		{
+			string reply = F_ReadReply("playMiniGame.xml");
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml(reply);
+			XmlElement game = (XmlElement)doc.SelectSingleNode("root/game");
+			if (game != null)
+			{
+				long picks = 0;
+				foreach (XmlElement pick in game.SelectNodes("pick"))
+				{
+					picks += long.Parse(pick.GetAttribute("reward"));
+				}
+				Player.Coins += picks * int.Parse(game.GetAttribute("mulit"));
 			}
 			return reply;
 		}

@@ -1018,7 +1018,8 @@ namespace UnityEngine
 							continue;
 						}
 						Type ft = f.FieldType;
-						if (ft.IsArray && ft.GetArrayRank() == 1 && F_IsSceneType(ft.GetElementType()))
+						// An array of plain values (float[]) gets its length too; its values keep their defaults.
+						if (ft.IsArray && ft.GetArrayRank() == 1 && (F_IsSceneType(ft.GetElementType()) || s_ArrayLengths.ContainsKey(t.Name + "." + f.Name)))
 						{
 							Array array = (Array)f.GetValue(owner);
 							int length;
@@ -1037,6 +1038,19 @@ namespace UnityEngine
 									}
 								}
 							}
+						}
+						else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && F_IsSceneType(ft.GetGenericArguments()[0])
+							&& (f.GetValue(owner) == null || ((System.Collections.IList)f.GetValue(owner)).Count == 0))
+						{
+							// A serialized list is never null in Unity: the scene's, as long as ArrayLengths says, else empty.
+							System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(ft);
+							int length;
+							s_ArrayLengths.TryGetValue(t.Name + "." + f.Name, out length);
+							for (int i = 0; i < length; i++)
+							{
+								list.Add(F_MakePlaceholder(ft.GetGenericArguments()[0], f.Name + i, owner));
+							}
+							f.SetValue(owner, list);
 						}
 						else if (F_IsSceneType(ft) && f.GetValue(owner) == null)
 						{

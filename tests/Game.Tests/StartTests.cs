@@ -14,6 +14,7 @@ public class StartTests
 		Directory.CreateDirectory(folder);
 		for (int i = 0; i + 1 < replies.Length; i += 2)
 		{
+			Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(folder, replies[i])));
 			File.WriteAllText(Path.Combine(folder, replies[i]), replies[i + 1]);
 		}
 		return new Program(data, folder);

@@ -1,0 +1,188 @@
+using Xunit;
+
+/// <summary>
+/// The shop and the coin economy, through the Host's scenes: the shop and its purchases, props,
+/// the card, the coin-shortage chain, video coins, the piggy bank, the fund and the compensation bag.
+/// </summary>
+public class ShopTests
+{
+	static string Run(Program host, params string[] commands)
+	{
+		string screen = string.Empty;
+		foreach (string command in commands)
+		{
+			screen = host.Execute(command);
+		}
+		return screen;
+	}
+
+	// The lobby, loaded as the code loads it.
+	static string Lobby(Program host)
+	{
+		ViewBase.m_ControlMgr.m_DBMgr.F_ChangeScence("Scence", false, true, false);
+		return host.Execute("wait 5");
+	}
+
+	[Fact]
+	public void TheShopShowsTheCatalogueAndACoinPurchaseStaysUnpaidTillAPaidAnswer()
+	{
+		Program host = StartTests.Boot("getPayVerify.xml", "<root><result plg=\"15000\" gold=\"10000\" isSuc=\"1\"/></root>");
+		string screen = Run(host, "wait 15", "click GameConsole_pre.OnClickBuy");
+		Assert.Contains("[alert Shop]", screen);
+		Assert.Contains("Alert/Shop/DiamondValues0: 10 diamonds", screen);
+		Assert.Contains("Alert/Shop/DiamondPrice0: $0.99", screen);
+		Assert.Contains("Alert/Shop/WildPrice0: 10", screen);
+		Assert.Contains("Alert/Shop/DoublePrice0: 10", screen);
+
+		screen = Run(host, "click Shop_pre.OnClickBuyCoins", "wait 3");
+		Assert.Contains("[alert Shop]", screen);
+		Assert.Contains("GameView/TopBar/GoldNum: 5,000", screen);
+		Assert.DoesNotContain("getPayVerify", host.Server.Requests);
+
+		// Only the test's own call drives the verification, with a paid answer: the coins come and
+		// the shop closes.
+		ViewBase.m_ControlMgr.m_DBMgr.m_ShopDB.F_CheckBuyIsSuccess("coins_1", "{}", string.Empty, 5);
+		screen = Run(host, "wait 5");
+		host.Server.Stop();
+		Assert.DoesNotContain("[alert Shop]", screen);
+		Assert.Contains("GameView/TopBar/GoldNum: 15,000", screen);
+	}
+
+	[Fact]
+	public void AWildPropIsBoughtWithDiamondsAndShownAfterTheNextSpin()
+	{
+		Program host = StartTests.Boot();
+		string screen = Run(host, "wait 15", "click PropPanel_pre.OnClickWild");
+		Assert.Contains("[alert Shop]", screen);
+
+		screen = Run(host, "click Shop_pre.OnClickBuyWild1", "wait 1");
+		Assert.Contains("GameView/TopBar/GensNum: 90", screen);
+		Assert.Equal(90, host.Server.Player.Diamonds);
+		Assert.Equal(1, host.Server.Player.Props[1001]);
+
+		screen = Run(host, "click Shop_pre.OnClickClose", "click GameConsole_pre.OnClickSpin", "click GameConsole_pre.OnClickedSpinRelease", "wait 10");
+		host.Server.Stop();
+		Assert.Contains("PropPanel_pre/WildNum: 1", screen);
+	}
+
+	[Fact]
+	public void ACardIsBoughtWithDiamondsAndItsCoinsCollectedInTheLobby()
+	{
+		Program host = StartTests.Boot();
+		Run(host, "wait 15");
+		// As the lobby's card promotion opens it.
+		ViewBase.m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.Card, "0", null, string.Empty, true);
+		string screen = Run(host, "wait 1", "click CardInfo_pre.OnClickBuy1", "wait 1");
+		Assert.Contains("GameView/TopBar/GensNum: 90", screen);
+		Assert.Contains("Alert/Card/CollectCoins: 1,000", screen);
+
+		Run(host, "click CardInfo_pre.OnClickClose");
+		screen = Lobby(host);
+		Assert.Contains("[alert Card]", screen);
+		screen = Run(host, "click CardInfo_pre.OnClickCollect", "wait 3");
+		host.Server.Stop();
+		Assert.DoesNotContain("[alert Card]", screen);
+		Assert.Contains("ScenceView/TopBar/GoldNum: 6,000", screen);
+		Assert.Equal(6000, host.Server.Player.Coins);
+	}
+
+	const string RefusedSpin = "<root><event eid=\"1\" img=\"\" btnbg=\"\" closebg=\"\" btn=\"0,0,100,50;0,-60,100,50;0,-120,100,50\" " +
+		"close=\"200,200,50,50\" proid=\"coins_1;coins_2;coins_3\" coins=\"10000;25000;60000\" points=\"0;5;10\" " +
+		"prices=\"0.99;1.99;4.99\" flag=\"1\" isAd=\"1\"/><sendCoin bonus=\"0\" plg=\"{coins}\"/></root>";
+
+	[Fact]
+	public void ASpinRefusedForCoinsLeadsThroughTheNoticeTheVideoAndTheShopToTheOffer()
+	{
+		Program host = StartTests.Boot("spin_nocoins.xml", RefusedSpin);
+		Run(host, "wait 15");
+		host.Server.Player.Coins = 10;
+		string screen = Run(host, "click GameConsole_pre.OnClickSpin", "click GameConsole_pre.OnClickedSpinRelease", "wait 3");
+		Assert.Contains("[alert SendCoin]", screen);
+		Assert.Contains("[alert NotEnoughCoinsAd]", Run(host, "click MessageBox_pre.OnClickClose", "wait 1"));
+		Assert.Contains("[alert Shop]", Run(host, "click MoneyNotEnoughAd_pre.OnClickBuyCoins", "wait 1"));
+
+		screen = Run(host, "click Shop_pre.OnClickClose", "wait 1");
+		host.Server.Stop();
+		Assert.Contains("[alert NotEnoughCoinsInfo]", screen);
+		Assert.Contains("Alert/NotEnoughCoinsInfo/CoinsList1: 25,000", screen);
+		Assert.Contains("Alert/NotEnoughCoinsInfo/PricesList1: $ 1.99", screen);
+	}
+
+	[Fact]
+	public void AVideoWatchedFromTheLobbysOfferAddsItsCoins()
+	{
+		Program host = StartTests.Boot();
+		Run(host, "wait 15");
+		string screen = Lobby(host);
+		Assert.Contains("ScenceView/VideoCoins/MyLab: $ 500", screen);
+
+		screen = Run(host, "click VideoCoins_pre.OnClick", "wait 1");
+		Assert.Contains("Alert/NotEnoughCoinsAd/CollectSuccessTitle: You got 500 free coins!", screen);
+		screen = Run(host, "click MoneyNotEnoughAd_pre.OnClickCollect", "wait 5");
+		host.Server.Stop();
+		Assert.Contains("ScenceView/TopBar/GoldNum: 5,500", screen);
+		Assert.Equal(5500, host.Server.Player.Coins);
+	}
+
+	[Fact]
+	public void ThePiggyBankShowsItsCoinsAndBreaksOnlyOnAPaidAnswer()
+	{
+		Program host = StartTests.Boot("getPiggyPay.xml", "<root><result plg=\"30000\" gold=\"25000\" isSuc=\"1\"/></root>");
+		Run(host, "wait 15");
+		Lobby(host);
+		string screen = Run(host, "click GoldGiftsFriendBox_pre.OnClickPig", "wait 1");
+		Assert.Contains("Alert/PigCoins/CoinsLab: 25,000", screen);
+		Assert.Contains("Alert/PigCoins/PriceLab: $2.99", screen);
+
+		screen = Run(host, "click PigCoins_pre.OnClickBuy", "wait 2");
+		Assert.Contains("[alert PigCoins]", screen);
+		Assert.DoesNotContain("getPiggyPay", host.Server.Requests);
+
+		ViewBase.m_ControlMgr.m_DBMgr.m_ShopDB.F_CheckBuyIsSuccessPig("piggy_1", "{}");
+		screen = Run(host, "wait 5");
+		host.Server.Stop();
+		Assert.DoesNotContain("[alert PigCoins]", screen);
+		Assert.Contains("ScenceView/TopBar/GoldNum: 30,000", screen);
+	}
+
+	[Fact]
+	public void TheFundIsBoughtWithDiamondsAndItsDayCollectedInTheLobby()
+	{
+		Program host = StartTests.Boot();
+		Run(host, "wait 15");
+		// As the lobby's fund promotion opens it.
+		ViewBase.m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.Fund, "0", null, string.Empty, true);
+		string screen = Run(host, "wait 1");
+		Assert.Contains("Alert/Fund/PriceLab: 50", screen);
+		Assert.Contains("Alert/Fund/DayRoot/Day_1: Day 1: 10,000 coins, 5 diamonds, 1 wild, 1 double", screen);
+		screen = Run(host, "click Fund_pre.OnClickBuy", "wait 1");
+		Assert.Contains("GameView/TopBar/GensNum: 50", screen);
+
+		Run(host, "click Fund_pre.OnClickClose");
+		screen = Lobby(host);
+		Assert.Contains("[alert Fund]", screen);
+		screen = Run(host, "click Fund_pre.OnClickCollect", "wait 6");
+		host.Server.Stop();
+		Assert.Contains("Day 1: 10,000 coins, 5 diamonds, 1 wild, 1 double (collected)", screen);
+		Assert.Contains("ScenceView/TopBar/GoldNum: 15,000", screen);
+		Assert.Contains("ScenceView/TopBar/GensNum: 55", screen);
+	}
+
+	[Fact]
+	public void ACompensationBagIsCollectedFromTheLobbysBagCheck()
+	{
+		Program host = StartTests.Boot();
+		// The gifts window fills the bag's list.
+		Run(host, "wait 15", "click GoldGiftFriendBoxGame_pre.OnClickGiftsSystem", "wait 1", "click GiftSystem_pre.OnClickClose");
+		string screen = Lobby(host);
+		Assert.Contains("Alert/errInfo/InfoLab: You have gifts waiting in your bag!", screen);
+
+		screen = Run(host, "click MessageBox_pre.OnClickClose", "wait 1");
+		Assert.Contains("Alert/CheckBag/BagListRoot/Bag_0/BagSendName: Slots team", screen);
+		screen = Run(host, "click BagInfo_pre.OnClickYes", "wait 3");
+		host.Server.Stop();
+		Assert.DoesNotContain("[alert CheckBag]", screen);
+		Assert.Contains("ScenceView/TopBar/GoldNum: 10,000", screen);
+		Assert.Equal(10000, host.Server.Player.Coins);
+	}
+}
