@@ -52,19 +52,19 @@ public class BagDB : DataBase
 	{
 	}
 
-	/// <summary>/// 视频奖励金币/// </summary>
+	/// <summary>The coins a watched video gives.</summary>
 	public int V_AdCoins
 	{
 		get { return m_AdCoins; }
 	}
 
-	/// <summary>/// 背包礼物列表/// </summary>
+	/// <summary>The gifts in the bag.</summary>
 	public List<BagBonus> V_BagBonusList
 	{
 		get { return m_BagBonusList; }
 	}
 
-	/// <summary>/// 开始游戏的礼包列表；领取后由大厅移除第一个/// </summary>
+	/// <summary>The start-game gifts; the lobby removes the first once it is taken.</summary>
 	public List<BagBonus> V_StartGameBagList
 	{
 		get { return m_StartGameBagList; }
@@ -96,7 +96,7 @@ public class BagDB : DataBase
 	}
 
 	/// <summary>
-	/// 请求背包礼物列表
+	/// Asks for the gifts in the bag.
 	/// </summary>
 	public void F_GetBagList()
 	{
@@ -126,7 +126,7 @@ public class BagDB : DataBase
 	}
 
 	/// <summary>
-	/// 领取礼物: type 0 takes the gift (or agrees to a request), 1 refuses it.
+	/// Takes a gift: type 0 takes the gift (or agrees to a request), 1 refuses it.
 	/// </summary>
 	public void F_GetGiftById(string id, int type)
 	{
@@ -175,7 +175,7 @@ public class BagDB : DataBase
 	}
 
 	/// <summary>
-	/// 看完视频领取金币: only the amount is kept; the ad window adds it to the balance when collected.
+	/// The coins for a watched video: only the amount is kept; the ad window adds it to the balance when collected.
 	/// </summary>
 	public void F_GetADCoins()
 	{

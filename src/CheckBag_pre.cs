@@ -19,7 +19,7 @@ public class CheckBag_pre : ViewBase, AlertHandler, EventHandler
 
 	private string m_BagOnlyID = string.Empty;
 
-	/// <summary>/// 要领取的礼包Id/// </summary>
+	/// <summary>The id of the gift to take.</summary>
 	public string BagOnlyID
 	{
 		set { m_BagOnlyID = value; }

@@ -42,7 +42,7 @@ public class FriendGiftDB : DataBase
 	}
 
 	/// <summary>
-	/// 邀请好友: ids is the comma list of the invited friends' Facebook ids.
+	/// Invites friends: ids is the comma list of the invited friends' Facebook ids.
 	/// </summary>
 	public void F_FBInviteFriend(string ids)
 	{
@@ -75,7 +75,7 @@ public class FriendGiftDB : DataBase
 	}
 
 	/// <summary>
-	/// 赠送好友礼物: ids is the comma list of the friends' Facebook ids.
+	/// Sends friends a gift: ids is the comma list of the friends' Facebook ids.
 	/// </summary>
 	public void F_SendFriendGift(string ids)
 	{

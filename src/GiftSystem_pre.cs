@@ -17,9 +17,9 @@ public class GiftSystem_pre : ViewBase, AlertHandler, EventHandler
 
 	public AudioClip CloseSound;
 
-	/// <summary>/// 已选的赠送人数/// </summary>
+	/// <summary>How many friends are chosen to get a gift.</summary>
 	public int m_nowSendNumGo = 0;
-	/// <summary>/// 可选的赠送人数/// </summary>
+	/// <summary>How many friends can get a gift.</summary>
 	public int m_nowSendNum = 0;
 
 	private List<FriendInfo_pre> m_BagInfoScr = new List<FriendInfo_pre>();

@@ -26,7 +26,7 @@ public class MiniPlayMgr : ViewBase, EventHandler
 
 	private bool[] m_IsOpened;
 
-	//结束后返回老虎机的延时
+	// the delay before going back to the slot machine
 	private float m_BackDelay = 3f;
 
 	void Start()

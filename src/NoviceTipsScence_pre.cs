@@ -7,8 +7,8 @@ using UnityEngine;
 /// </summary>
 public class NoviceTipsScence_pre : ViewBase
 {
-	public GameObject CollectTips;          //指向领取按钮
-	public GameObject CollectBonusTips;     //奖励未满的提示
+	public GameObject CollectTips;          // points at the collect button
+	public GameObject CollectBonusTips;     // the hint that the bonus is not full yet
 
 	public ScenceView MyScenceView;
 

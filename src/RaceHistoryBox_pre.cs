@@ -1,6 +1,6 @@
 using UnityEngine;
 
-//比赛履历列表组件
+// one row of the race history list
 /// <summary>
 /// One row of RaceHistory_pre: a past race on this level from RaceDB, its mission icon loaded under
 /// the "raceHistory" tag that RaceMorePanel_pre frees.

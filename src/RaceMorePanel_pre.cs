@@ -22,7 +22,7 @@ public class RaceMorePanel_pre : ViewBase,EventHandler
 
 	public GameObject Race2XEff;			//2倍比赛ui特效
 
-	//比赛进度面板
+	// the race progress panels
 	public RaceNoRacePanel_pre NoRacePanel;
 	public RaceNoFBLoginPanel_pre NoFBLoginPanel;
 	public RaceStartRacePanel_pre StartRacePanel;
@@ -64,7 +64,7 @@ public class RaceMorePanel_pre : ViewBase,EventHandler
 		}
 	}
 
-	//点击比赛面板,打开或关闭更多信息
+	// a click on the race panel opens or closes its details
 	void OnClickMore()
 	{
 		m_IsShowMore = !m_IsShowMore;

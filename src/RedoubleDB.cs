@@ -25,7 +25,7 @@ public class RedoubleDB : DataBase
 
 	private MiniGameInfo m_NewMiniGameInfo = new MiniGameInfo();
 
-	//每次选择的奖励
+	// the reward of each pick
 	private List<int> m_PickList = new List<int>();
 
 	private int m_PickIndex;
@@ -65,13 +65,13 @@ public class RedoubleDB : DataBase
 		get { return m_NewMiniGameInfo; }
 	}
 
-	/// <summary>/// 已选到的奖励合计/// </summary>
+	/// <summary>The sum of the rewards picked so far.</summary>
 	public int V_SelectReward
 	{
 		get { return m_SelectReward; }
 	}
 
-	/// <summary>/// 上次小游戏的总奖励，老虎机界面显示后清零/// </summary>
+	/// <summary>The last mini-game's total reward, cleared once the slot screen has shown it.</summary>
 	public int V_GetAllReward
 	{
 		get { return m_GetAllReward; }
@@ -84,14 +84,14 @@ public class RedoubleDB : DataBase
 		set { m_IsPlayedMiniGame = value; }
 	}
 
-	/// <summary>/// 小游戏赢的金币，老虎机界面的余额先不含它/// </summary>
+	/// <summary>The coins the mini-game won; the slot screen's balance leaves them out at first.</summary>
 	public long V_PlayMiniGameGet
 	{
 		get { return m_PlayMiniGameGet; }
 		set { m_PlayMiniGameGet = value; }
 	}
 
-	/// <summary>/// 小游戏的特殊奖励/// </summary>
+	/// <summary>The mini-game's special reward.</summary>
 	public int V_PlayMiniGameGetSpc
 	{
 		get { return m_PlayMiniGameGetSpc; }
@@ -103,7 +103,7 @@ public class RedoubleDB : DataBase
 		get { return m_Mulit; }
 	}
 
-	/// <summary>/// 还能选的次数/// </summary>
+	/// <summary>How many picks are left.</summary>
 	public int V_LeftPickNum
 	{
 		get { return m_PickList.Count - m_PickIndex; }
@@ -141,7 +141,7 @@ public class RedoubleDB : DataBase
 	}
 
 	/// <summary>
-	/// 请求小游戏结果
+	/// Asks for the mini-game's result.
 	/// </summary>
 	public void F_GetMiniGameInfo()
 	{

@@ -11,8 +11,8 @@ public class UICenterOnChild_Old : MonoBehaviour
 {
 	public bool m_IfMove = false;
 
-	private float m_StayTime = 5f;      //每张停留时间
-	private float m_MoveSpeed = 8f;     //滑动速度
+	private float m_StayTime = 5f;      // how long each card stays
+	private float m_MoveSpeed = 8f;     // the sliding speed
 	private float m_PassTime = 0f;
 	private int m_ShowIndex = 0;
 	private float m_TargetX = 0f;

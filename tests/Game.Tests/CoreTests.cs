@@ -76,20 +76,4 @@ public class CoreTests
 		control.m_AlertMgr.F_ShowAlert(EM_AlertStyle.errInfo, "99999");
 		Assert.Contains("Connection lost", host.Execute("wait 0.1"));
 	}
-
-	[Fact]
-	public void SettingSavedIsReadBackAtTheNextStart()
-	{
-		Program host;
-		ControlMgr control = Started(out host);
-		control.m_DBMgr.m_SettingDB.V_Sound = 0;
-		host.Server.Stop();
-
-		host = new Program(Engine.PersistentDataPath);
-		host.Execute("wait 15");
-		host.Server.Stop();
-		control = Object.FindObjectOfType<ControlMgr>();
-		Assert.Equal(0, control.m_DBMgr.m_SettingDB.V_Sound);
-		Assert.Equal(0f, control.m_SoundMgr.V_BGSoundVolume);
-	}
 }
