@@ -22,6 +22,7 @@ public class Program
 		Server.Start();
 		Engine.ServerAddress = Server.Address;
 		Engine.SceneLoader = Scenes.Build;
+		Engine.Prefab = Scenes.Prefab;
 		Scenes.Build("UserLogin");
 	}
 
@@ -65,15 +66,17 @@ public class Program
 			case "show":
 				return Show(word.Length > 1 ? word[1] : null);
 		}
-		return "commands: click Class.Method, wait seconds, esc, show, quit";
+		return "commands: click Class.Method (or path.Method), wait seconds, esc, show [path], quit";
 	}
 
-	// Sends the button message to the live component of that class, as UIButtonMessage does.
+	// Sends the button message to the live component of that class, or to the object at that path
+	// (one of several rows), as UIButtonMessage does.
 	string Click(string target)
 	{
 		int dot = target.LastIndexOf('.');
 		Type type = dot > 0 ? Type.GetType(target.Substring(0, dot) + ", Game") : null;
-		Component component = type == null ? null : UnityEngine.Object.FindObjectOfType(type) as Component;
+		GameObject row = dot > 0 && target.Contains("/") ? GameObject.Find(target.Substring(0, dot)) : null;
+		Component component = row != null ? row.transform : type == null ? null : UnityEngine.Object.FindObjectOfType(type) as Component;
 		if (component == null)
 		{
 			return "no live " + target;
@@ -85,7 +88,7 @@ public class Program
 
 	/// <summary>
 	/// The open alert windows, then the visible labels of the scene tree; with a path (show
-	/// GameView/Console), the labels and the sprites' names under that object.
+	/// GameView/Console), the labels and the visible sprites, with their names, under that object.
 	/// </summary>
 	public string Show(string path = null)
 	{
@@ -148,7 +151,7 @@ public class Program
 		}
 		foreach (UISprite sprite in node.GetComponents<UISprite>())
 		{
-			if (sprites && sprite.enabled && !string.IsNullOrEmpty(sprite.spriteName))
+			if (sprites && sprite.enabled)
 			{
 				screen.Append(path).Append(": [").Append(sprite.spriteName).Append("]\n");
 			}

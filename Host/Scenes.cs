@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -72,7 +73,37 @@ public static class Scenes
 		{ "NotEnoughCoinBox_pre.BtnBox", 3 }, { "NotEnoughCoinBox_pre.BtnImg", 3 },
 	};
 
+	/// <summary>
+	/// What a window's prefab holds that the code cannot imply, given when the window's component
+	/// is added: entries as the scene table's, with paths from the window's object ("" is the window).
+	/// </summary>
+	public static readonly Dictionary<string, string[]> Prefabs = new Dictionary<string, string[]>
+	{
+		{ "Shop_pre", Rows("Item", 6, "ShopItem_pre", "index", "ParObj").Concat(Rows("FirstItem", 6, "ShopItem_pre", "index", "ParObj")).ToArray() },
+	};
+
+	// A prefab's numbered rows: each its own component, with its number and its owner.
+	static string[] Rows(string name, int count, string component, string number, string owner)
+	{
+		List<string> entries = new List<string>();
+		for (int i = 1; i <= count; i++)
+		{
+			entries.AddRange(new[] { name + i + ":" + component, name + i + "." + number + "=" + i, name + i + "." + owner + "=",
+				"." + name + i + "=" + name + i });
+		}
+		return entries.ToArray();
+	}
+
 	static readonly Assembly Game = Assembly.Load("Game");
+
+	/// <summary>Gives a window the parts of its prefab (Engine.Prefab).</summary>
+	public static void Prefab(Component window)
+	{
+		if (Prefabs.ContainsKey(window.GetType().Name))
+		{
+			Add(Prefabs[window.GetType().Name], window.transform);
+		}
+	}
 
 	public static string Current = string.Empty;
 
@@ -88,11 +119,16 @@ public static class Scenes
 			Console.WriteLine("Host: no scene \"" + name + "\" in the scene table");
 			return;
 		}
-		foreach (string entry in Table[name])
+		Add(Table[name], null);
+	}
+
+	static void Add(string[] entries, Transform root)
+	{
+		foreach (string entry in entries)
 		{
 			if (entry.Contains("="))
 			{
-				Wire(entry);
+				Wire(entry, root);
 				continue;
 			}
 			string[] part = entry.Split(':');
@@ -101,37 +137,37 @@ public static class Scenes
 			{
 				continue;
 			}
-			GameObject go = Path(part[0]);
+			GameObject go = Path(part[0], root);
 			go.AddComponent(type);
 		}
 	}
 
-	static void Wire(string entry)
+	static void Wire(string entry, Transform root)
 	{
 		string[] part = entry.Split('=', '.');
-		foreach (Component owner in Path(part[0]).GetComponents<Component>())
+		foreach (Component owner in Path(part[0], root).GetComponents<Component>())
 		{
 			FieldInfo field = owner.GetType().GetField(part[1]);
-			if (field != null && field.FieldType == typeof(string))
+			if (field != null && (field.FieldType == typeof(string) || field.FieldType.IsPrimitive))
 			{
-				// A method name, such as the message a tween sends when it ends.
-				field.SetValue(owner, part[2]);
+				// A method name, such as the message a tween sends when it ends, or a number.
+				field.SetValue(owner, Convert.ChangeType(part[2], field.FieldType));
 			}
 			else if (field != null)
 			{
-				GameObject target = Path(part[2]);
+				GameObject target = Path(part[2], root);
 				field.SetValue(owner, field.FieldType == typeof(GameObject) ? (object)target : target.GetComponent(field.FieldType));
 			}
 		}
 	}
 
-	// Finds or creates each step of the path from the scene root; a hidden step is made or set inactive
+	// Finds or creates each step of the path from the scene root (or the given object); a hidden step is made or set inactive
 	// (a placeholder that a scene keeps hidden, such as GameView.SettingPanel).
-	static GameObject Path(string path)
+	static GameObject Path(string path, Transform root)
 	{
-		Transform parent = null;
-		GameObject go = null;
-		foreach (string step in path.Split('/'))
+		Transform parent = root;
+		GameObject go = root == null ? null : root.gameObject;
+		foreach (string step in path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
 		{
 			string stepName = step.TrimStart('-');
 			Transform found = parent == null ? Root(stepName) : parent.Find(stepName);

@@ -69,6 +69,12 @@ namespace UnityEngine
 
 		public static Action<string> SceneLoader { get; set; }
 
+		/// <summary>
+		/// Called when a component is added, before its unset fields get placeholders: the host
+		/// gives it the parts that the prefab it stands for holds.
+		/// </summary>
+		public static Action<Component> Prefab { get; set; }
+
 		public static Dictionary<string, int> ArrayLengths
 		{
 			get { return s_ArrayLengths; }
@@ -321,6 +327,10 @@ namespace UnityEngine
 			}
 			if (messages)
 			{
+				if (Prefab != null)
+				{
+					Prefab(c);
+				}
 				F_FillPlaceholders(c);
 				if (mb != null && !mb.m_Destroyed && go.activeInHierarchy)
 				{

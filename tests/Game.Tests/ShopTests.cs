@@ -34,6 +34,12 @@ public class ShopTests
 		Assert.Contains("Alert/Shop/WildPrice0: 10", screen);
 		Assert.Contains("Alert/Shop/DoublePrice0: 10", screen);
 
+		// A pack picked in the list moves the check mark to its row.
+		Assert.Contains("Alert/Shop/Item1/CheckImg", host.Execute("show Alert/Shop"));
+		screen = Run(host, "click Alert/Shop/Item3.OnClickBuy", "show Alert/Shop");
+		Assert.Contains("Alert/Shop/Item3/CheckImg", screen);
+		Assert.DoesNotContain("Alert/Shop/Item1/CheckImg", screen);
+
 		screen = Run(host, "click Shop_pre.OnClickBuyCoins", "wait 3");
 		Assert.Contains("[alert Shop]", screen);
 		Assert.Contains("GameView/TopBar/GoldNum: 5,000", screen);
