@@ -81,6 +81,14 @@ public class Program
 		{
 			return "no live " + target;
 		}
+		foreach (Collider collider in component.GetComponents<Collider>())
+		{
+			if (!collider.enabled)
+			{
+				// A switched-off collider takes no touch, as in the engine.
+				return "not clickable: " + target;
+			}
+		}
 		component.gameObject.SendMessage(target.Substring(dot + 1), component.gameObject, SendMessageOptions.DontRequireReceiver);
 		Engine.Step();
 		return Show();

@@ -9,12 +9,14 @@ using UnityEngine;
 /// are not written. An entry is "path:Component"; a path step starting with '-' is an object that
 /// starts hidden. The parts of a scene are added in order, so a view comes after the panels that its
 /// fields name. An entry "path.field=path" points a field of a component on the first object at the second object,
-/// as a scene wires it; for a string field the right side is the text itself.
+/// as a scene wires it; for a string field the right side is the text itself; "path.enabled=False" switches a component off.
 /// </summary>
 public static class Scenes
 {
 	// The bonus-game scenes, which SlotsWinLineMgr picks by the level's game type, hold the same parts.
 	static readonly string[] MiniGame = { "MiniGame/StartWin:GameBaseStart_pre", "MiniGame/MulitInfo:InfoAddMulit_pre",
+		"MiniGame/MulitInfo/MoveTween.enabled=False", "MiniGame/MulitInfo/MoveTween.eventReceiver=MiniGame/MulitInfo",
+		"MiniGame/MulitInfo/MoveTween.callWhenFinished=MoveEnd",
 		"MiniGame/ScoreInfo:InfoGetScore_pre", "MiniGame:MiniPlayMgr" };
 
 	public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
@@ -23,7 +25,12 @@ public static class Scenes
 			"UserLoginView/-LoadingPanel:UserLoadingMgr", "UserLoginView:UserLoginView",
 			"UserLoginView/InitPanel.ViewObj=UserLoginView", "UserLoginView/LoginPanel.ViewObj=UserLoginView",
 			"UserLoginView/LoadingPanel.ViewObj=UserLoginView" } },
-		{ "Game", new[] { "GameView:GameView", "GameView/SlotsPanel:SlotsPanelMgr", "GameView/WinLine:SlotsWinLineMgr",
+		{ "Game", new[] { "GameView:GameView", "GameView/ExpDouble:ExpDouble_pre", "GameView/TruBo:TruBo_pre",
+			"GameView/WinDouble:WinDouble_pre", "GameView/RaceDouble:RaceDouble_pre", "GameView/DoubleVip:DoubleVip_pre",
+			"GameView/CollectFast:CollectFast_pre", "GameView/CoolDownShopping:CoolDownShopping_pre",
+			"GameView.ExpLabX2=GameView/ExpDouble/Title", "GameView.WinLabX2=GameView/WinDouble/Title",
+			"GameView.RaceLabX2=GameView/RaceDouble/Title", "GameView/-PropObj:PropPanel_pre",
+			"GameView/SlotsPanel:SlotsPanelMgr", "GameView/WinLine:SlotsWinLineMgr",
 			"GameView/Console:GameConsole_pre", "GameView/Reward:SlotsAndRewardMgr", "GameView/PlayTable:PlayTableMgr",
 			"GameView/CollectBox:Btn_CollectBoxGame_pre", "GameView/TopBar:GoldGiftFriendBoxGame_pre", "GameView/LvExp/-History:RaceScenceHistory_pre",
 			"GameView/LvExp:LvExpShow_pre", "GameView/LvExp/HistoryAnim.eventReceiver=GameView/LvExp",
@@ -36,6 +43,9 @@ public static class Scenes
 			"GameView/Race/More/Rank:RaceRank_pre", "GameView/Race/More/Reward:RaceReward_pre", "GameView/Race/More:RaceMorePanel_pre",
 			"GameView/Race/More/MoreInfoOpen.eventReceiver=GameView/Race/More",
 			"GameView/Race/More/MoreInfoOpen.callWhenFinished=MoreInfoPlayEnd",
+			"GameView/Race/More/OpenCloseAnim.eventReceiver=GameView/Race/More",
+			"GameView/Race/More/OpenCloseAnim.callWhenFinished=MoreInfoPlayEnd2",
+			"GameView/LvExp/ShowCountAnim.eventReceiver=GameView/LvExp", "GameView/LvExp/ShowCountAnim.callWhenFinished=CountInfoMoveEnd",
 			"GameView/FreeSpin:ShowFreeSpin_pre", "GameView/-SettingPanel:SettingSelPanel2_pre",
 			"GameView/PlayTable/-PlayTable:PlayTablePanel_pre", "GameView/PlayTable/PlayTable/ChildRoot:PlayTableGroupMgr",
 			"GameView/PlayTable/-Prefabs/PlayTableBGPre:PlayTableSonBG_pre", "GameView/PlayTable.PlayTableBGPre=GameView/PlayTable/Prefabs/PlayTableBGPre",
@@ -45,9 +55,10 @@ public static class Scenes
 			"GameView/WinLine.SlotLineBonusLab=GameView/WinLine/SlotLinePre/SlotLineBonusLab",
 			"GameView/Console.AutoSpinPlane=GameView/Console/Auto/-AutoSpinPlane" } },
 		{ "Scence", new[] { "ScenceView:ScenceView", "ScenceView/-Settings:SettingSelPanel_pre", "ScenceView/Menu:SettingSelPanel2_pre",
-			"ScenceView/TopBar:GoldGiftsFriendBox_pre", "ScenceView/SelfTop:SelfTopInfo_pre", "ScenceView/LvExp:LvExpShow_pre", "ScenceView/-Tips:NoviceTipsScence_pre",
+			"ScenceView/TopBar:GoldGiftsFriendBox_pre", "ScenceView/LvExp:LvExpShow_pre", "ScenceView/-Tips:NoviceTipsScence_pre",
 			"ScenceView/CollectBox:CollectBox_pre", "ScenceView/Missions:MissionGroupMgr", "ScenceView/Activity/Cards:UICenterOnChild_Old",
-			"ScenceView/Activity:ActivityWindow_pre", "ScenceView/JackPot:JackPotMove_pre", "ScenceView/VideoCoins:VideoCoins_pre",
+			"ScenceView/Activity:ActivityWindow_pre", "ScenceView/JackPot:JackPotMove_pre", "ScenceView/JackPot/JackPotTween.eventReceiver=ScenceView/JackPot",
+			"ScenceView/JackPot/JackPotTween.callWhenFinished=JackPotMoveEnd", "ScenceView/VideoCoins:VideoCoins_pre",
 			"ScenceView/CoolDownShopping:CoolDownShopping_pre", "ScenceView/CollectFast:CollectFast_pre", "ScenceView/DoubleVip:DoubleVip_pre",
 			"ScenceView/ExpDouble:ExpDouble_pre", "ScenceView/TruBo:TruBo_pre", "ScenceView/WinDouble:WinDouble_pre",
 			"ScenceView/RaceDouble:RaceDouble_pre", "ScenceView.SettingPanel=ScenceView/Settings", "ScenceView.NoviceTips=ScenceView/Tips",
@@ -63,6 +74,8 @@ public static class Scenes
 		{ "SlotsWinLineMgr.BoxEffList4_5", 1 }, { "SpeedUpAnim_pre.SpeedEffList", 1 }, { "CountLevel_pre.ObjMiddle", 3 },
 		{ "CountLevel_pre.EffForm", 5 }, { "CountLevel_pre.EffTo", 5 }, { "CountLevel_pre.ImgMiddle", 5 }, { "CountLevel_pre.LabLevel", 5 },
 		{ "GameFlyCoinAll_pre.Flys", 4 },
+		// The wild prop's flash, its time and its sound, one for each number of wilds the server gives (up to 5).
+		{ "WildPropMain_pre.WildEff", 5 }, { "WildPropMain_pre.WildTime", 5 }, { "WildPropMain_pre.m_Audios", 5 },
 		{ "MiniPlayMgr.BoxList", 9 }, { "BoxAnim_pre.mushroomList", 9 }, { "MiniGameStart_pre.StartEffList", 1 },
 		{ "MiniGameStart_pre.StartEffTime", 1 },
 		{ "CollectBox_pre.TimeObjs", 5 },
@@ -79,6 +92,9 @@ public static class Scenes
 	/// </summary>
 	public static readonly Dictionary<string, string[]> Prefabs = new Dictionary<string, string[]>
 	{
+		// The count-up tween, whose end shows the collect button.
+		{ "BigWinNew_pre", new[] { "ChangeAnim:TweenPosition", ".ChangeAnim=ChangeAnim", "ChangeAnim.eventReceiver=",
+			"ChangeAnim.callWhenFinished=AnimEnd" } },
 		{ "Shop_pre", Rows("Item", 6, "ShopItem_pre", "index", "ParObj").Concat(Rows("FirstItem", 6, "ShopItem_pre", "index", "ParObj")).ToArray() },
 	};
 
@@ -132,7 +148,7 @@ public static class Scenes
 				continue;
 			}
 			string[] part = entry.Split(':');
-			Type type = Game.GetType(part[1]);
+			Type type = Game.GetType(part[1]) ?? typeof(UITweener).Assembly.GetType(part[1]);
 			if (type == null || UnityEngine.Object.FindObjectOfType(type) != null && type.Name == "ControlMgr")
 			{
 				continue;
@@ -148,7 +164,13 @@ public static class Scenes
 		foreach (Component owner in Path(part[0], root).GetComponents<Component>())
 		{
 			FieldInfo field = owner.GetType().GetField(part[1]);
-			if (field != null && (field.FieldType == typeof(string) || field.FieldType.IsPrimitive))
+			PropertyInfo enabled = part[1] == "enabled" ? owner.GetType().GetProperty("enabled") : null;
+			if (enabled != null)
+			{
+				// A component that the scene keeps switched off until a script starts it, such as a tween.
+				enabled.SetValue(owner, bool.Parse(part[2]));
+			}
+			else if (field != null && (field.FieldType == typeof(string) || field.FieldType.IsPrimitive))
 			{
 				// A method name, such as the message a tween sends when it ends, or a number.
 				field.SetValue(owner, Convert.ChangeType(part[2], field.FieldType));

@@ -126,11 +126,12 @@ public class BagDB : DataBase
 	}
 
 	/// <summary>
-	/// Takes a gift: type 0 takes the gift (or agrees to a request), 1 refuses it.
+	/// Takes a gift: type 0 takes the gift (or agrees to a request), 1 refuses it. A claim of the
+	/// gifts window (isGift) is answered by GetSendGiftsOK/NotOK, the others by GetBagOK/NotOK.
 	/// </summary>
-	public void F_GetGiftById(string id, int type)
+	public void F_GetGiftById(string id, int type, bool isGift = false)
 	{
-		NetManager.RequestCallbackStringTable func = delegate(string xml) { GetGift_CallBack(xml, id); };
+		NetManager.RequestCallbackStringTable func = delegate(string xml) { GetGift_CallBack(xml, id, isGift); };
 		Hashtable tem = new Hashtable();
 		tem.Add("bid", id);
 		tem.Add("type", type);
@@ -141,13 +142,13 @@ public class BagDB : DataBase
 	/// Reply "root/result" with @plg, the player's coins after the claim. The claimed gift leaves
 	/// the bag list; the start-game list is left to the lobby, which removes its first entry itself.
 	/// </summary>
-	private void GetGift_CallBack(string xml, string id)
+	private void GetGift_CallBack(string xml, string id, bool isGift)
 	{
 		m_xmlDoc.LoadXml(xml);
 		XmlNode resultNode = m_xmlDoc.SelectSingleNode("root/result");
 		if (resultNode == null)
 		{
-			m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.GetBagNotOK);
+			m_ControlMgr.m_EventMgr.SendEvent(isGift ? EM_GAMEEVENT.GetSendGiftsNotOK : EM_GAMEEVENT.GetBagNotOK);
 			return;
 		}
 		m_BagBonusList.RemoveAll(delegate(BagBonus bag) { return bag.Id == id; });
@@ -158,7 +159,7 @@ public class BagDB : DataBase
 			m_ControlMgr.m_DBMgr.m_LvDB.F_ChangePlayerPointOnly(addCoin);
 			m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.OnlyAddCoinAdmin, addCoin, true);
 		}
-		m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.GetBagOK);
+		m_ControlMgr.m_EventMgr.SendEvent(isGift ? EM_GAMEEVENT.GetSendGiftsOK : EM_GAMEEVENT.GetBagOK);
 	}
 
 	/// <summary>

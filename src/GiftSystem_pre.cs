@@ -44,8 +44,8 @@ public class GiftSystem_pre : ViewBase, AlertHandler, EventHandler
 		safeUseDB();
 		RegisterEventHandle(EM_GAMEEVENT.bagListOK, this);
 		RegisterEventHandle(EM_GAMEEVENT.bagListNotOK, this);
-		RegisterEventHandle(EM_GAMEEVENT.GetBagOK, this);
-		RegisterEventHandle(EM_GAMEEVENT.GetBagNotOK, this);
+		RegisterEventHandle(EM_GAMEEVENT.GetSendGiftsOK, this);
+		RegisterEventHandle(EM_GAMEEVENT.GetSendGiftsNotOK, this);
 		RegisterEventHandle(EM_GAMEEVENT.FriendListSortOk, this);
 		RegisterEventHandle(EM_GAMEEVENT.SendGiftsFriendOK, this);
 		RegisterEventHandle(EM_GAMEEVENT.SendGiftsFriendNotOK, this);
@@ -61,12 +61,12 @@ public class GiftSystem_pre : ViewBase, AlertHandler, EventHandler
 		switch (EventId)
 		{
 			case EM_GAMEEVENT.bagListOK:
-			case EM_GAMEEVENT.GetBagOK:
+			case EM_GAMEEVENT.GetSendGiftsOK:
 				LoadingAnim.SetActive(false);
 				ShowBagList();
 				break;
 			case EM_GAMEEVENT.bagListNotOK:
-			case EM_GAMEEVENT.GetBagNotOK:
+			case EM_GAMEEVENT.GetSendGiftsNotOK:
 			case EM_GAMEEVENT.SendGiftsFriendNotOK:
 				LoadingAnim.SetActive(false);
 				break;
@@ -90,7 +90,7 @@ public class GiftSystem_pre : ViewBase, AlertHandler, EventHandler
 	public void GetBouns(string Id, int type)
 	{
 		LoadingAnim.SetActive(true);
-		m_ControlMgr.m_DBMgr.m_BagDB.F_GetGiftById(Id, type);
+		m_ControlMgr.m_DBMgr.m_BagDB.F_GetGiftById(Id, type, true);
 	}
 
 	public void OnAddGifts(string PlayerID)

@@ -110,8 +110,9 @@ public class RedoubleDB : DataBase
 	}
 
 	/// <summary>
-	/// Clears the last game and reads the screen layout from the current level's pack; a level
-	/// whose pack has no "MiniGame" text keeps empty tables.
+	/// Clears the last game and reads the screen layout from the current level's pack: its "MiniGame"
+	/// text gives Start@startBtn and Game@ScoreLabPos, which the bonus scene's parts read without a
+	/// check, so a level whose pack lacks them cannot open its bonus scene.
 	/// </summary>
 	public void F_InitMiniGame()
 	{

@@ -20,6 +20,10 @@ namespace GameServer
 		/// <summary>Whether the fund was bought and its day 1 collected.</summary>
 		public bool Fund = false;
 		public bool FundCollected = false;
+		/// <summary>The game clock's time (UnityEngine.Time.time) of the last timed collect; -1: none yet, so the first is ready.</summary>
+		public float LastClaim = -1;
+		/// <summary>Whether the daily bonus was collected.</summary>
+		public bool DayBonusTaken = false;
 		/// <summary>The bag gifts already taken (getBagList leaves them out).</summary>
 		public System.Collections.Generic.List<string> BagsTaken = new System.Collections.Generic.List<string>();
 	}

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -111,6 +112,12 @@ namespace GameServer
 				{
 					reply = F_MiniGame();
 				}
+				else if (action == "getReviewBonus")
+				{
+					// The rating's gift: the 5,000 coins that RateUsGift_pre adds on the client.
+					Player.Coins += 5000;
+					reply = F_ReadReply(action + ".xml");
+				}
 				else if (F_IsAccountAction(action))
 				{
 					string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
@@ -157,6 +164,19 @@ namespace GameServer
 				Player.Coins -= cost;
 			}
 			m_FreeSpins = 0;
+			int held;
+			if (result != null && fields["prop"] != null && Player.Props.TryGetValue(int.Parse(fields["prop"]), out held) && held > 0)
+			{
+				// A held prop asked for is used: the wild turns the middle row of the first three reels wild, the double doubles the win.
+				Player.Props[int.Parse(fields["prop"])] = held - 1;
+				bool wild = fields["prop"] == "1001";
+				result.SetAttribute("props", fields["prop"] + (wild ? ":1,4,7" : ":2"));
+				if (!wild)
+				{
+					result.SetAttribute("win", (2 * double.Parse(result.GetAttribute("win"), CultureInfo.InvariantCulture)).ToString(CultureInfo.InvariantCulture));
+				}
+				reply = doc.OuterXml;
+			}
 			if (result != null)
 			{
 				Player.Coins += (long)double.Parse(result.GetAttribute("win"), CultureInfo.InvariantCulture);
@@ -235,6 +255,7 @@ namespace GameServer
 				.Replace("{level}", Player.Level.ToString(CultureInfo.InvariantCulture))
 				.Replace("{exp}", Player.Exp.ToString(CultureInfo.InvariantCulture))
 				.Replace("{bet}", Player.Bet.ToString(CultureInfo.InvariantCulture))
+				.Replace("{props}", string.Concat(Player.Props.Select(p => "<prop id=\"" + p.Key + "\" num=\"" + p.Value + "\"/>")))
 				.Replace("{isnew}", Player.IsNew ? "1" : "0")
 				.Replace("{guide}", Player.IsNew ? "0" : "1")
 				.Replace("{time}", DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString(CultureInfo.InvariantCulture))

@@ -1,4 +1,5 @@
 // Stand-in for the game server's shop and bag actions: what the player buys with diamonds, collects or claims changes the in-memory player.
+using System;
 using System.Collections.Specialized;
 using System.Globalization;
 using System.Xml;
@@ -6,9 +7,10 @@ using System.Xml;
 namespace GameServer
 {
 	/// <summary>
-	/// getDiamPurchase, getCard, getFund, getBagList, getBagGift and getAdBonus answer from their reply
-	/// files as the others do, and also take the diamonds a purchase costs and add what it gives, so the
-	/// player's coins, diamonds and props stay those that later replies report. A purchase the
+	/// getDiamPurchase, getCard, getFund, getBagList, getBagGift, getAdBonus, inviteFriends, the timed
+	/// collect (getSlotClaim, getSlotDynamicInfo) and the daily bonus (getPlayerDaily) answer from their
+	/// reply files as the others do, and also take the diamonds a purchase costs and add what it gives,
+	/// so the player's coins, diamonds and props stay those that later replies report. A purchase the
 	/// diamonds do not cover answers &lt;root/&gt; (no result).
 	/// </summary>
 	public partial class Server
@@ -16,7 +18,8 @@ namespace GameServer
 		private static bool F_IsAccountAction(string action)
 		{
 			return action == "getDiamPurchase" || action == "getCard" || action == "getFund" || action == "getBagList"
-				|| action == "getBagGift" || action == "getAdBonus";
+				|| action == "getBagGift" || action == "getAdBonus" || action == "inviteFriends" || action == "getSlotClaim"
+				|| action == "getSlotDynamicInfo" || action == "getPlayerDaily";
 		}
 
 		private string F_Account(string action, NameValueCollection fields)
@@ -42,8 +45,13 @@ namespace GameServer
 					return doc.OuterXml;
 				case "getBagGift":
 					return F_BagGift(doc, fields["bid"], fields["type"]);
+				case "getSlotClaim":
+				case "getSlotDynamicInfo":
+					return F_Claim(doc, fields["stu"] == "1");
+				case "getPlayerDaily":
+					return F_DayBonus(doc, fields["stu"] == "1");
 				default:
-					// getAdBonus: the video's bonus is the player's.
+					// getAdBonus, inviteFriends: the video's or the invite's bonus is the player's.
 					Player.Coins += long.Parse(((XmlElement)doc.SelectSingleNode("root/result")).GetAttribute("bonus"), CultureInfo.InvariantCulture);
 					return doc.OuterXml;
 			}
@@ -62,7 +70,8 @@ namespace GameServer
 					Player.Props.TryGetValue(id, out num);
 					Player.Diamonds -= diam;
 					Player.Props[id] = num + int.Parse(row.GetAttribute("num"));
-					return "<root><result diam=\"" + Player.Diamonds + "\" prop=\"" + id + "\" num=\"" + Player.Props[id] + "\"/></root>";
+					// num is the number bought: the client adds it to the props it holds.
+					return "<root><result diam=\"" + Player.Diamonds + "\" prop=\"" + id + "\" num=\"" + row.GetAttribute("num") + "\"/></root>";
 				}
 			}
 			return "<root/>";
@@ -151,6 +160,49 @@ namespace GameServer
 				fund.InsertBefore(info, item);
 			}
 			return action == null ? doc.OuterXml : "<root>" + doc.OuterXml + "</root>";
+		}
+
+		/// <summary>
+		/// The timed collect (playerclaim): lasttime is the seconds of the game clock since the last
+		/// collect, at most claimtime (all of it before the first). A collect (stu 1) pays onegold for
+		/// each onetime passed and starts again from 0; with nothing passed it pays 0 (the client's
+		/// "already collected").
+		/// </summary>
+		private string F_Claim(XmlDocument doc, bool collect)
+		{
+			XmlElement claim = (XmlElement)doc.SelectSingleNode("root/playerclaim");
+			int claimTime = int.Parse(claim.GetAttribute("claimtime"));
+			int passed = Player.LastClaim < 0 ? claimTime : Math.Min(claimTime, (int)(UnityEngine.Time.time - Player.LastClaim));
+			long bonus = 0;
+			if (collect)
+			{
+				bonus = passed / int.Parse(claim.GetAttribute("onetime")) * long.Parse(claim.GetAttribute("onegold"));
+				if (bonus > 0)
+				{
+					Player.Coins += bonus;
+					Player.LastClaim = UnityEngine.Time.time;
+					passed = 0;
+				}
+				claim.SetAttribute("stu", "1");
+			}
+			claim.SetAttribute("lasttime", passed.ToString());
+			claim.SetAttribute("bonus", bonus.ToString());
+			return doc.OuterXml;
+		}
+
+		/// <summary>The daily bonus (playersignin@bonus): a collect (stu 1) pays it once; other answers tell 0.</summary>
+		private string F_DayBonus(XmlDocument doc, bool collect)
+		{
+			XmlElement signin = (XmlElement)doc.SelectSingleNode("root/playersignin");
+			long bonus = 0;
+			if (collect && !Player.DayBonusTaken)
+			{
+				bonus = long.Parse(signin.GetAttribute("bonus"));
+				Player.Coins += bonus;
+				Player.DayBonusTaken = true;
+			}
+			signin.SetAttribute("bonus", bonus.ToString());
+			return doc.OuterXml;
 		}
 
 		/// <summary>

@@ -28,26 +28,27 @@ public class LobbyTests
 	[Fact]
 	public void TimedCollectAddsTheCoinsAndStartsTheCountdownAgain()
 	{
-		Program host = Lobby(
-			"getSlotDynamicInfo.xml", "<root><playerclaim claimtime=\"3600\" lasttime=\"3600\" onetime=\"3600\" claimgold=\"1000\" onegold=\"1000\" bonus=\"0\" stu=\"0\" gold=\"{coins}\"/></root>",
-			"getSlotClaim.xml", "<root><playerclaim claimtime=\"3600\" lasttime=\"0\" onetime=\"3600\" claimgold=\"1000\" onegold=\"1000\" bonus=\"1000\" stu=\"1\" gold=\"6000\"/></root>");
+		Program host = Lobby();
 		string before = host.Execute("show");
 		host.Execute("click CollectBox_pre.OnClick");
 		string after = host.Execute("wait 3");
+		host.Execute("wait 65");
+		string synced = host.Execute("show");
 		host.Server.Stop();
 		Assert.Contains("[scene Scence]", before);
 		Assert.Contains("CollectBox/ContionNum: Collect 1,000 coins", before);
 		Assert.Contains("getSlotClaim", host.Server.Requests);
 		Assert.Contains("TopBar/GoldNum: 6,000", after);
+		Assert.Equal(6000, host.Server.Player.Coins);
 		Assert.Contains("CollectBox/ContionNum: Next bonus in 00:59:5", after);
+		// The lobby's minute sync keeps the countdown where it is.
+		Assert.Contains("CollectBox/ContionNum: Next bonus in 00:58:5", synced);
 	}
 
 	[Fact]
 	public void DailyBonusShowsTheDaysAndCollectsTheDaysBonus()
 	{
-		Program host = Lobby(
-			"getSlotDynamicInfo.xml", "<root><playerclaim claimtime=\"3600\" lasttime=\"0\" onetime=\"3600\" claimgold=\"1000\" onegold=\"1000\" bonus=\"0\" stu=\"0\" gold=\"{coins}\" megagold=\"1000,2000,3000,4000,5000\"/></root>",
-			"getPlayerDaily.xml", "<root><playersignin bonus=\"1000\" gold=\"6000\"/></root>");
+		Program host = Lobby();
 		host.Execute("click ScenceView.OnClickSign");
 		string days = host.Execute("wait 1");
 		host.Execute("click DayBouns_pre.OnClickCollect");
@@ -59,6 +60,19 @@ public class LobbyTests
 		Assert.Contains("getPlayerDaily", host.Server.Requests);
 		Assert.DoesNotContain("[alert", after);
 		Assert.Contains("TopBar/GoldNum: 6,000", after);
+		Assert.Equal(6000, host.Server.Player.Coins);
+	}
+
+	[Fact]
+	public void TheJackpotBannerShowsEachNoticeInTurn()
+	{
+		Program host = Lobby("getJackpot.xml", "<root><pool id=\"1\" value=\"100,500,2000\"/><notice id=\"1\" type=\"1\" sid=\"1\" name=\"Alice\" bonus=\"5000\"/>" +
+			"<notice id=\"2\" type=\"1\" sid=\"1\" name=\"Bob\" bonus=\"7000\"/></root>");
+		string first = host.Execute("wait 15");
+		string second = host.Execute("wait 10");
+		host.Server.Stop();
+		Assert.Contains("JackPot/JackPotName: Alice", first);
+		Assert.Contains("JackPot/JackPotName: Bob", second);
 	}
 
 	[Fact]

@@ -7,7 +7,8 @@ public class MiniGameTests
 
 	/// <summary>
 	/// The spin opens the level's bonus scene (no gametype: Redouble); the start button asks the
-	/// server for the game (picks 100, 200, 300, x2), three boxes reveal the picks, and back in Game
+	/// server for the game (picks 100, 200, 300, x2), three boxes reveal the picks, the multiplier
+	/// turns their sum into the total, and back in Game
 	/// the win popup shows the total while the coins are the server's.
 	/// </summary>
 	[Fact]
@@ -24,12 +25,16 @@ public class MiniGameTests
 		host.Execute("click MiniPlayMgr.OnClickBox");
 		host.Execute("click MiniPlayMgr.OnClickBox");
 		string picked = host.Execute("click MiniPlayMgr.OnClickBox");
+		string total = host.Execute("wait 2");
 		string back = host.Execute("wait 5");
 		host.Server.Stop();
 
 		Assert.Contains("[scene Redouble]", bonus);
 		Assert.Contains("MiniGame/MulitInfo/AddMulit: x2", picked);
-		Assert.Contains("MiniGame/ScoreInfo/AllScoreLab: 600", picked);
+		Assert.Contains("MiniGame/ScoreInfo/AllScoreLab: 600\n", picked);
+		// The multiplier has flown onto the score, which now shows the total, still in the bonus scene.
+		Assert.Contains("[scene Redouble]", total);
+		Assert.Contains("MiniGame/ScoreInfo/AllScoreLab: 1,200\n", total);
 		Assert.Contains("[scene Game]", back);
 		Assert.Contains("Alert/SurperWinEff/WinNum: 1,200", back);
 		Assert.Contains("Console/GoldNum: 11,180", back);

@@ -20,7 +20,7 @@ public class ShopTests
 	static string Lobby(Program host)
 	{
 		ViewBase.m_ControlMgr.m_DBMgr.F_ChangeScence("Scence", false, true, false);
-		return host.Execute("wait 5");
+		return host.Execute("wait 2");
 	}
 
 	[Fact]
@@ -40,7 +40,8 @@ public class ShopTests
 		Assert.Contains("Alert/Shop/Item3/CheckImg", screen);
 		Assert.DoesNotContain("Alert/Shop/Item1/CheckImg", screen);
 
-		screen = Run(host, "click Shop_pre.OnClickBuyCoins", "wait 3");
+		// The one pack of the catalogue, picked again and bought: the purchase path runs and pays nothing.
+		screen = Run(host, "click Alert/Shop/Item1.OnClickBuy", "click Shop_pre.OnClickBuyCoins", "wait 3");
 		Assert.Contains("[alert Shop]", screen);
 		Assert.Contains("GameView/TopBar/GoldNum: 5,000", screen);
 		Assert.DoesNotContain("getPayVerify", host.Server.Requests);
@@ -61,14 +62,15 @@ public class ShopTests
 		string screen = Run(host, "wait 15", "click PropPanel_pre.OnClickWild");
 		Assert.Contains("[alert Shop]", screen);
 
-		screen = Run(host, "click Shop_pre.OnClickBuyWild1", "wait 1");
-		Assert.Contains("GameView/TopBar/GensNum: 90", screen);
-		Assert.Equal(90, host.Server.Player.Diamonds);
-		Assert.Equal(1, host.Server.Player.Props[1001]);
+		// Bought twice: each purchase adds the props it bought to those held.
+		screen = Run(host, "click Shop_pre.OnClickBuyWild1", "wait 1", "click Shop_pre.OnClickBuyWild1", "wait 1");
+		Assert.Contains("GameView/TopBar/GensNum: 80", screen);
+		Assert.Equal(80, host.Server.Player.Diamonds);
+		Assert.Equal(2, host.Server.Player.Props[1001]);
 
 		screen = Run(host, "click Shop_pre.OnClickClose", "click GameConsole_pre.OnClickSpin", "click GameConsole_pre.OnClickedSpinRelease", "wait 10");
 		host.Server.Stop();
-		Assert.Contains("PropPanel_pre/WildNum: 1", screen);
+		Assert.Contains("/WildNum: 2\n", screen);
 	}
 
 	[Fact]
@@ -76,10 +78,10 @@ public class ShopTests
 	{
 		Program host = StartTests.Boot();
 		Run(host, "wait 15");
-		// As the lobby's card promotion opens it.
-		ViewBase.m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.Card, "0", null, string.Empty, true);
-		string screen = Run(host, "wait 1", "click CardInfo_pre.OnClickBuy1", "wait 1");
-		Assert.Contains("GameView/TopBar/GensNum: 90", screen);
+		Lobby(host);
+		// The lobby's carousel shows the card promotion first.
+		string screen = Run(host, "click ActivityWindow_pre.OnClickActivity", "wait 1", "click CardInfo_pre.OnClickBuy1", "wait 1");
+		Assert.Contains("ScenceView/TopBar/GensNum: 90", screen);
 		Assert.Contains("Alert/Card/CollectCoins: 1,000", screen);
 
 		Run(host, "click CardInfo_pre.OnClickClose");
@@ -92,14 +94,10 @@ public class ShopTests
 		Assert.Equal(6000, host.Server.Player.Coins);
 	}
 
-	const string RefusedSpin = "<root><event eid=\"1\" img=\"\" btnbg=\"\" closebg=\"\" btn=\"0,0,100,50;0,-60,100,50;0,-120,100,50\" " +
-		"close=\"200,200,50,50\" proid=\"coins_1;coins_2;coins_3\" coins=\"10000;25000;60000\" points=\"0;5;10\" " +
-		"prices=\"0.99;1.99;4.99\" flag=\"1\" isAd=\"1\"/><sendCoin bonus=\"0\" plg=\"{coins}\"/></root>";
-
 	[Fact]
 	public void ASpinRefusedForCoinsLeadsThroughTheNoticeTheVideoAndTheShopToTheOffer()
 	{
-		Program host = StartTests.Boot("spin_nocoins.xml", RefusedSpin);
+		Program host = StartTests.Boot();
 		Run(host, "wait 15");
 		host.Server.Player.Coins = 10;
 		string screen = Run(host, "click GameConsole_pre.OnClickSpin", "click GameConsole_pre.OnClickedSpinRelease", "wait 3");
@@ -156,13 +154,13 @@ public class ShopTests
 	{
 		Program host = StartTests.Boot();
 		Run(host, "wait 15");
-		// As the lobby's fund promotion opens it.
-		ViewBase.m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.Fund, "0", null, string.Empty, true);
-		string screen = Run(host, "wait 1");
+		Lobby(host);
+		// The lobby's carousel turns to its second card, the fund promotion, after five seconds.
+		string screen = Run(host, "wait 5", "click ActivityWindow_pre.OnClickActivity", "wait 1");
 		Assert.Contains("Alert/Fund/PriceLab: 50", screen);
 		Assert.Contains("Alert/Fund/DayRoot/Day_1: Day 1: 10,000 coins, 5 diamonds, 1 wild, 1 double", screen);
 		screen = Run(host, "click Fund_pre.OnClickBuy", "wait 1");
-		Assert.Contains("GameView/TopBar/GensNum: 50", screen);
+		Assert.Contains("ScenceView/TopBar/GensNum: 50", screen);
 
 		Run(host, "click Fund_pre.OnClickClose");
 		screen = Lobby(host);

@@ -158,7 +158,7 @@ public class SlotTests
 		string screen = Spin(host, 12);
 		Assert.Contains("[alert BigWinEff]", screen);
 		Assert.Contains("BigWinEff/WinNum: 100\n", screen);
-		host.Execute("click BigWinNew_pre.OnClickClose");
+		// The count-up has ended (its tween's AnimEnd), so one close ends the window.
 		host.Execute("click BigWinNew_pre.OnClickClose");
 		screen = host.Execute("wait 8");
 		host.Server.Stop();
@@ -227,6 +227,27 @@ public class SlotTests
 		Assert.Contains("[alert ", screen);
 		Assert.Contains("Console/GoldNum: 10\n", screen);
 		Assert.True(ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_NotEnoughMoney);
+	}
+
+	[Fact]
+	public void AHeldWildPropUsedOnASpinPlaysItsRoundsOverTheServersWildsAndTheMachineGoesOn()
+	{
+		Program host = StartTests.Boot("spin/01_nowin.xml", NoWin);
+		host.Server.Player.Props[1001] = 1;
+		string screen = host.Execute("wait 15");
+		Assert.Contains("GameView/PropObj/WildNum: 1\n", screen);
+		host.Execute("click PropPanel_pre.OnClickWild");
+		host.Execute("click PropTips_pre.OnClickClose");
+		Spin(host, 15);
+		// The server uses the prop (wilds on cells 1, 4, 7): the rounds end lit on those cells, each marked by the prop's wild.
+		Assert.Equal(0, host.Server.Player.Props[1001]);
+		Assert.Equal(3, Object.FindObjectsOfType(typeof(SlotsIcon_pre)).Cast<SlotsIcon_pre>().Count(i => i.PropWildLight.activeSelf));
+		Assert.Equal(3, Object.FindObjectsOfType(typeof(Transform)).Cast<Transform>().Count(t => t.name == "PropWildAnimPre5_3(Clone)"));
+		screen = Spin(host, 10);
+		host.Server.Stop();
+		Assert.Equal(2, Spins(host));
+		Assert.Contains("GameView/PropObj/WildNum: 0\n", screen);
+		Assert.Contains("Console/GoldNum: 4,960\n", screen);
 	}
 
 	static string ServerReplies()

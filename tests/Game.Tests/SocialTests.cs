@@ -55,12 +55,13 @@ public class SocialTests
 		Assert.Contains("inviteFriends", host.Server.Requests);
 		Assert.DoesNotContain("InviteName", invited);
 		Assert.Contains("TopBar/GoldNum: 7,000", invited);
+		Assert.Equal(7000, host.Server.Player.Coins);
 	}
 
 	/// <summary>
-	/// The gifts window lists the bag and the game friends; a gift collected pays the server's
-	/// coins and leaves the list, a request refused leaves it too, and a gift sent to a chosen
-	/// friend empties the send list.
+	/// The gifts window lists the bag and the game friends; a gift collected in the lobby pays the
+	/// server's coins and leaves the list; in the slot machine a request refused leaves it too, and a
+	/// gift sent to a chosen friend empties the send list.
 	/// </summary>
 	[Fact]
 	public void GiftsAreCollectedRefusedAndSent()
@@ -71,10 +72,17 @@ public class SocialTests
 			"getBagGift.xml", "<root><result plg=\"6000\"/></root>",
 			"getFriendsList.xml", "<root><player sort=\"1\" vipid=\"0\" aid=\"0\" lvl=\"12\" exp=\"0\" acc=\"Friend One\"/></root>");
 		host.Execute("wait 15");
-		host.Execute("click GoldGiftFriendBoxGame_pre.OnClickGiftsSystem");
+		ViewBase.m_ControlMgr.m_DBMgr.F_ChangeScence("Scence", false, true, false);
+		host.Execute("wait 3");
+		host.Execute("click GoldGiftsFriendBox_pre.OnClickGiftsSystem");
 		string open = host.Execute("wait 1");
 		host.Execute("click FriendInfo_pre.OnClickCollect");
 		string collected = host.Execute("wait 3");
+		host.Execute("click GiftSystem_pre.OnClickClose");
+		host.Execute("click MissionBox_pre.OnClick");
+		host.Execute("wait 3");
+		host.Execute("click GoldGiftFriendBoxGame_pre.OnClickGiftsSystem");
+		host.Execute("wait 1");
 		host.Execute("click FriendInfo_pre.OnClickDisagree");
 		string refused = host.Execute("wait 1");
 		host.Execute("click GiftsInfo_pre.OnClickAdd");
@@ -86,7 +94,8 @@ public class SocialTests
 		Assert.Contains("BagListRoot/Bag_1/BagSendName: Friend Two", open);
 		Assert.Contains("GiftsListRoot/Gifts_0/GiftsName: Friend One", open);
 		Assert.Contains("BagListRoot/Bag_0/BagSendName: Friend Two", collected);
-		Assert.Contains("TopBar/GoldNum: 6,000", collected);
+		Assert.Contains("ScenceView/TopBar/GoldNum: 6,000", collected);
+		Assert.Contains("[scene Game]", refused);
 		Assert.DoesNotContain("BagSendName", refused);
 		Assert.Contains("sendFriendGift", host.Server.Requests);
 		Assert.DoesNotContain("GiftsName", sent);

@@ -29,7 +29,7 @@ public class StartTests
 		host.Server.Stop();
 		Assert.Contains("[scene Game]", screen);
 		Assert.Contains("Console/GoldNum: 12,345", screen);
-		Assert.Contains("Console/Bet: 1", screen);
+		Assert.Contains("Console/Bet: 1\n", screen);
 	}
 
 	[Fact]
