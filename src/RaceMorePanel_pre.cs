@@ -36,9 +36,9 @@ public class RaceMorePanel_pre : ViewBase,EventHandler
 	}
 	
 	/// <summary>
-	/// A race that opens is fetched ("tournament"); its info starts the countdown panel, shown to a
-	/// player not signed in to Facebook, and for a Facebook player the rows of the near ranks.
-	/// Otherwise the no-race panel shows.
+	/// A race that opens is fetched ("tournament"); its info starts the countdown panel (the race's
+	/// only countdown, so every player sees it) and, for a Facebook player, the rows of the near
+	/// ranks. Otherwise the no-race panel shows.
 	/// </summary>
 	public void HandleEventMsg(EM_GAMEEVENT EventId,System.Object Parameter1,System.Object Parameter2)
 	{
@@ -49,7 +49,7 @@ public class RaceMorePanel_pre : ViewBase,EventHandler
 		else if(EventId == EM_GAMEEVENT.RaceInfoChange && m_ControlMgr.m_DBMgr.m_RaceDB.V_IsOpenRace)
 		{
 			NoRacePanel.gameObject.SetActive(false);
-			NoFBLoginPanel.gameObject.SetActive(!m_ControlMgr.m_DBMgr.m_LvDB.V_IsFbLogin);
+			NoFBLoginPanel.gameObject.SetActive(true);
 			NoFBLoginPanel.InitRaceBegin();
 			if(m_ControlMgr.m_DBMgr.m_LvDB.V_IsFbLogin)
 			{
