@@ -12,8 +12,7 @@ public class LobbyTests
 	{
 		Program host = StartTests.Boot(replies);
 		host.Execute("wait 15");
-		ViewBase.m_ControlMgr.m_DBMgr.F_ChangeScence("Scence", false, true, false);
-		host.Execute("wait 2");
+		StartTests.Lobby(host);
 		return host;
 	}
 

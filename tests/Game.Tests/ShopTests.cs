@@ -16,13 +16,6 @@ public class ShopTests
 		return screen;
 	}
 
-	// The lobby, loaded as the code loads it.
-	static string Lobby(Program host)
-	{
-		ViewBase.m_ControlMgr.m_DBMgr.F_ChangeScence("Scence", false, true, false);
-		return host.Execute("wait 2");
-	}
-
 	[Fact]
 	public void TheShopShowsTheCatalogueAndACoinPurchaseStaysUnpaidTillAPaidAnswer()
 	{
@@ -78,14 +71,14 @@ public class ShopTests
 	{
 		Program host = StartTests.Boot();
 		Run(host, "wait 15");
-		Lobby(host);
+		StartTests.Lobby(host);
 		// The lobby's carousel shows the card promotion first.
 		string screen = Run(host, "click ActivityWindow_pre.OnClickActivity", "wait 1", "click CardInfo_pre.OnClickBuy1", "wait 1");
 		Assert.Contains("ScenceView/TopBar/GensNum: 90", screen);
 		Assert.Contains("Alert/Card/CollectCoins: 1,000", screen);
 
 		Run(host, "click CardInfo_pre.OnClickClose");
-		screen = Lobby(host);
+		screen = StartTests.Lobby(host);
 		Assert.Contains("[alert Card]", screen);
 		screen = Run(host, "click CardInfo_pre.OnClickCollect", "wait 3");
 		host.Server.Stop();
@@ -117,7 +110,7 @@ public class ShopTests
 	{
 		Program host = StartTests.Boot();
 		Run(host, "wait 15");
-		string screen = Lobby(host);
+		string screen = StartTests.Lobby(host);
 		Assert.Contains("ScenceView/VideoCoins/MyLab: $ 500", screen);
 
 		screen = Run(host, "click VideoCoins_pre.OnClick", "wait 1");
@@ -133,7 +126,7 @@ public class ShopTests
 	{
 		Program host = StartTests.Boot("getPiggyPay.xml", "<root><result plg=\"30000\" gold=\"25000\" isSuc=\"1\"/></root>");
 		Run(host, "wait 15");
-		Lobby(host);
+		StartTests.Lobby(host);
 		string screen = Run(host, "click GoldGiftsFriendBox_pre.OnClickPig", "wait 1");
 		Assert.Contains("Alert/PigCoins/CoinsLab: 25,000", screen);
 		Assert.Contains("Alert/PigCoins/PriceLab: $2.99", screen);
@@ -154,7 +147,7 @@ public class ShopTests
 	{
 		Program host = StartTests.Boot();
 		Run(host, "wait 15");
-		Lobby(host);
+		StartTests.Lobby(host);
 		// The lobby's carousel turns to its second card, the fund promotion, after five seconds.
 		string screen = Run(host, "wait 5", "click ActivityWindow_pre.OnClickActivity", "wait 1");
 		Assert.Contains("Alert/Fund/PriceLab: 50", screen);
@@ -163,7 +156,7 @@ public class ShopTests
 		Assert.Contains("ScenceView/TopBar/GensNum: 50", screen);
 
 		Run(host, "click Fund_pre.OnClickClose");
-		screen = Lobby(host);
+		screen = StartTests.Lobby(host);
 		Assert.Contains("[alert Fund]", screen);
 		screen = Run(host, "click Fund_pre.OnClickCollect", "wait 6");
 		host.Server.Stop();
@@ -178,7 +171,7 @@ public class ShopTests
 		Program host = StartTests.Boot();
 		// The gifts window fills the bag's list.
 		Run(host, "wait 15", "click GoldGiftFriendBoxGame_pre.OnClickGiftsSystem", "wait 1", "click GiftSystem_pre.OnClickClose");
-		string screen = Lobby(host);
+		string screen = StartTests.Lobby(host);
 		Assert.Contains("Alert/errInfo/InfoLab: You have gifts waiting in your bag!", screen);
 
 		screen = Run(host, "click MessageBox_pre.OnClickClose", "wait 1");

@@ -41,8 +41,7 @@ public class SocialTests
 	{
 		Program host = StartTests.Boot("inviteFriends.xml", "<root><result bonus=\"2000\"/></root>");
 		host.Execute("wait 15");
-		ViewBase.m_ControlMgr.m_DBMgr.F_ChangeScence("Scence", false, true, false);
-		host.Execute("wait 3");
+		StartTests.Lobby(host);
 		host.Execute("click GoldGiftsFriendBox_pre.OnClickFriend");
 		host.Execute("click InviteSystem_pre.OnClickInviteFriend");
 		string friends = host.Execute("click InviteSystem_pre.OnClickInviteFriend");
@@ -72,8 +71,7 @@ public class SocialTests
 			"getBagGift.xml", "<root><result plg=\"6000\"/></root>",
 			"getFriendsList.xml", "<root><player sort=\"1\" vipid=\"0\" aid=\"0\" lvl=\"12\" exp=\"0\" acc=\"Friend One\"/></root>");
 		host.Execute("wait 15");
-		ViewBase.m_ControlMgr.m_DBMgr.F_ChangeScence("Scence", false, true, false);
-		host.Execute("wait 3");
+		StartTests.Lobby(host);
 		host.Execute("click GoldGiftsFriendBox_pre.OnClickGiftsSystem");
 		string open = host.Execute("wait 1");
 		host.Execute("click FriendInfo_pre.OnClickCollect");

@@ -20,6 +20,13 @@ public class StartTests
 		return new Program(data, folder);
 	}
 
+	/// <summary>Loads the lobby as the code loads it and returns its screen.</summary>
+	public static string Lobby(Program host)
+	{
+		ViewBase.m_ControlMgr.m_DBMgr.F_ChangeScence("Scence", false, true, false);
+		return host.Execute("wait 2");
+	}
+
 	[Fact]
 	public void StartUpReachesTheSlotMachineWithTheServersCoins()
 	{
