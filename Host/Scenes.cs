@@ -73,7 +73,6 @@ public static class Scenes
 		{ "Slots_5_3Pre.RowLists", 5 }, { "SlotsAndRewardMgr.ObjLists", 4 }, { "SlotsWinLineMgr.BoxEffList", 1 },
 		{ "SlotsWinLineMgr.BoxEffList4_5", 1 }, { "SpeedUpAnim_pre.SpeedEffList", 1 }, { "CountLevel_pre.ObjMiddle", 3 },
 		{ "CountLevel_pre.EffForm", 5 }, { "CountLevel_pre.EffTo", 5 }, { "CountLevel_pre.ImgMiddle", 5 }, { "CountLevel_pre.LabLevel", 5 },
-		{ "GameFlyCoinAll_pre.Flys", 4 },
 		// The wild prop's flash, its time and its sound, one for each number of wilds the server gives (up to 5).
 		{ "WildPropMain_pre.WildEff", 5 }, { "WildPropMain_pre.WildTime", 5 }, { "WildPropMain_pre.m_Audios", 5 },
 		{ "MiniPlayMgr.BoxList", 9 }, { "BoxAnim_pre.mushroomList", 9 }, { "MiniGameStart_pre.StartEffList", 1 },
@@ -84,6 +83,8 @@ public static class Scenes
 		{ "LvExpShow_pre.EffListList", 6 },
 		{ "NotEnoughCoinBox_pre.PointsList", 3 }, { "NotEnoughCoinBox_pre.CoinsList", 3 }, { "NotEnoughCoinBox_pre.PricesList", 3 },
 		{ "NotEnoughCoinBox_pre.BtnBox", 3 }, { "NotEnoughCoinBox_pre.BtnImg", 3 },
+		{ "TurntableScattar_pre.EffList", 2 }, { "TurntableScattar_pre.TurntableList", 10 }, { "ICONAnim_pre.WildAtlasList", 4 },
+		{ "OneJackPotBar_pre.EffList", 2 }, { "OneJackPotPoint_pre.EffLists", 2 },
 	};
 
 	/// <summary>
@@ -93,10 +94,22 @@ public static class Scenes
 	public static readonly Dictionary<string, string[]> Prefabs = new Dictionary<string, string[]>
 	{
 		// The count-up tween, whose end shows the collect button.
-		{ "BigWinNew_pre", new[] { "ChangeAnim:TweenPosition", ".ChangeAnim=ChangeAnim", "ChangeAnim.eventReceiver=",
-			"ChangeAnim.callWhenFinished=AnimEnd" } },
+		{ "BigWinNew_pre", Tween("ChangeAnim", "AnimEnd") },
+		// The wheel's slide in (its end shows the start button) and out (its end closes the window).
+		{ "TurntableScattar_pre", Tween("TurnTableTween", "TurnTableMove") },
+		// The flying point, whose end tells the bar and removes the point.
+		{ "OneJackPotPoint_pre", Tween("DiaPointAnim", "TweenFinished") },
+		// The four coins, each flying when it is shown.
+		{ "GameFlyCoinAll_pre", new[] { "-Fly0:GameFlyCoin_pre", ".Flys=Fly0", "-Fly1:GameFlyCoin_pre", ".Flys=Fly1",
+			"-Fly2:GameFlyCoin_pre", ".Flys=Fly2", "-Fly3:GameFlyCoin_pre", ".Flys=Fly3" } },
 		{ "Shop_pre", Rows("Item", 6, "ShopItem_pre", "index", "ParObj").Concat(Rows("FirstItem", 6, "ShopItem_pre", "index", "ParObj")).ToArray() },
 	};
+
+	// A prefab's tween on the window's field of that name, which sends the window its finish message.
+	static string[] Tween(string field, string finish)
+	{
+		return new[] { field + ":TweenPosition", "." + field + "=" + field, field + ".eventReceiver=", field + ".callWhenFinished=" + finish };
+	}
 
 	// A prefab's numbered rows: each its own component, with its number and its owner.
 	static string[] Rows(string name, int count, string component, string number, string owner)
@@ -174,6 +187,11 @@ public static class Scenes
 			{
 				// A method name, such as the message a tween sends when it ends, or a number.
 				field.SetValue(owner, Convert.ChangeType(part[2], field.FieldType));
+			}
+			else if (field != null && field.GetValue(owner) is List<GameObject>)
+			{
+				// A list of the prefab's objects, one entry after another.
+				((List<GameObject>)field.GetValue(owner)).Add(Path(part[2], root));
 			}
 			else if (field != null)
 			{

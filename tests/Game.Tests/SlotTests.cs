@@ -250,6 +250,28 @@ public class SlotTests
 		Assert.Contains("Console/GoldNum: 4,960\n", screen);
 	}
 
+	[Fact]
+	public void AScatterTurntableShowsTheServersPrizesSpinsAndCountsItsPrizeIntoTheCoins()
+	{
+		// Result 3 of the prizes 10..50 (each twice on the wheel): the wheel stops on 40, the spin's win.
+		Program host = StartTests.Boot("spin/01_turntable.xml", Result("icons=\"13,2,3,4,5,6,7,13,9,10,1,2,3,4,13\" win=\"40\" line=\"\" special=\"\" play=\"37:3_10,20,30,40,50\""));
+		string pack = File.ReadAllText(Path.Combine(Engine.AssetsRoot, "StreamingAssets", "ms", "WonderlandParty.assetbundle"));
+		Directory.CreateDirectory(Path.Combine(Engine.PersistentDataPath, "ms"));
+		File.WriteAllText(Path.Combine(Engine.PersistentDataPath, "ms", "WonderlandParty.assetbundle"), pack.Replace("TurntableType=\"\"", "TurntableType=\"1\""));
+		host.Execute("wait 15");
+		string screen = Spin(host, 16);
+		Assert.Contains("[alert TurntableScattar]", screen);
+		Assert.Contains("TurntableScattar/TurntableList3: 40\n", screen);
+		Assert.Contains("TurntableScattar/TurntableList8: 40\n", screen);
+		host.Execute("click TurntableScattar_pre.OnClickSpin");
+		screen = host.Execute("wait 30");
+		host.Server.Stop();
+		Assert.DoesNotContain("[alert", screen);
+		Assert.Contains("Console/WinNum: 40\n", screen);
+		Assert.Contains("Console/GoldNum: 5,020\n", screen);
+		Assert.Equal(5020, host.Server.Player.Coins);
+	}
+
 	static string ServerReplies()
 	{
 		for (DirectoryInfo dir = new DirectoryInfo(System.AppContext.BaseDirectory); dir != null; dir = dir.Parent)
