@@ -1,11 +1,9 @@
-// Stand-in for NGUI: steps the sprite on its object through the atlas sprites named namePrefix..., in name order.
+// Stand-in for NGUI: steps the sprite on its object through its atlas's sprites, in name order, 30 a second.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UISpriteAnimation : MonoBehaviour
 {
-	public int framesPerSecond = 30;
-	public string namePrefix = "";
 	public bool loop = true;
 
 	UISprite mSprite;
@@ -19,27 +17,21 @@ public class UISpriteAnimation : MonoBehaviour
 		mSprite = GetComponent<UISprite>();
 		if (mSprite != null && mSprite.atlas != null)
 		{
-			foreach (string name in mSprite.atlas.GetListOfSprites())
-			{
-				if (string.IsNullOrEmpty(namePrefix) || name.StartsWith(namePrefix))
-				{
-					mSpriteNames.Add(name);
-				}
-			}
+			mSpriteNames.AddRange(mSprite.atlas.GetListOfSprites());
 			mSpriteNames.Sort();
 		}
 	}
 
 	/// <summary>
-	/// One frame each 1/framesPerSecond seconds; when the last frame is passed the animation
+	/// One frame each 1/30 seconds; when the last frame is passed the animation
 	/// starts over, or stops if it does not loop.
 	/// </summary>
 	void Update()
 	{
-		if (mActive && mSpriteNames.Count > 1 && framesPerSecond > 0)
+		if (mActive && mSpriteNames.Count > 1)
 		{
 			mDelta += Time.deltaTime;
-			float rate = 1f / framesPerSecond;
+			float rate = 1f / 30f;
 			if (rate < mDelta)
 			{
 				mDelta -= rate;

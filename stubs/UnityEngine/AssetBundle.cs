@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.AssetBundle: a plain XML pack listing text assets, blank textures and audio clips by name.
 using System;
-using System.IO;
 using System.Text;
 using System.Xml;
 
@@ -28,11 +27,6 @@ namespace UnityEngine
 			{
 				return null;
 			}
-		}
-
-		public static AssetBundle CreateFromFile(string path)
-		{
-			return File.Exists(path) ? F_Parse(File.ReadAllText(path)) : null;
 		}
 
 		public Object Load(string name)

@@ -103,11 +103,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static void Seed(int seed)
-		{
-			Random.F_Seed(seed);
-		}
-
 		public static void PressKey(KeyCode key)
 		{
 			Input.s_Pending.Add(key);

@@ -195,11 +195,6 @@ namespace UnityEngine
 			return Engine.F_FindObject(name);
 		}
 
-		public static GameObject FindWithTag(string tag)
-		{
-			return Engine.F_FindWithTag(tag);
-		}
-
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			return Engine.F_FindWithTag(tag);

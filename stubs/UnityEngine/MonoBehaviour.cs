@@ -28,11 +28,6 @@ namespace UnityEngine
 			Engine.F_StopCoroutines(this, methodName);
 		}
 
-		public void StopAllCoroutines()
-		{
-			Engine.F_StopCoroutines(this, null);
-		}
-
 		public void Invoke(string methodName, float time)
 		{
 			Engine.F_Invoke(this, methodName, time);

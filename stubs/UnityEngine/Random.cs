@@ -1,14 +1,9 @@
-// Stand-in for UnityEngine.Random: seedable pseudo-random numbers.
+// Stand-in for UnityEngine.Random: pseudo-random numbers.
 namespace UnityEngine
 {
 	public static class Random
 	{
 		static System.Random s_Rng = new System.Random();
-
-		internal static void F_Seed(int seed)
-		{
-			s_Rng = new System.Random(seed);
-		}
 
 		public static int Range(int min, int max)
 		{

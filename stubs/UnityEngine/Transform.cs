@@ -1,10 +1,9 @@
 // Stand-in for UnityEngine.Transform: position, rotation, scale and the parent/child hierarchy.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform m_Parent;
 		internal List<Transform> m_Children = new List<Transform>();
@@ -57,17 +56,7 @@ namespace UnityEngine
 		public Transform parent
 		{
 			get { return m_Parent; }
-			set { SetParent(value, true); }
-		}
-
-		public void SetParent(Transform parent)
-		{
-			SetParent(parent, true);
-		}
-
-		public void SetParent(Transform parent, bool worldPositionStays)
-		{
-			Engine.F_SetParent(this, parent, worldPositionStays);
+			set { Engine.F_SetParent(this, value, true); }
 		}
 
 		public Transform root
@@ -91,11 +80,6 @@ namespace UnityEngine
 		public Transform GetChild(int index)
 		{
 			return m_Children[index];
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return new List<Transform>(m_Children).GetEnumerator();
 		}
 
 		public Transform Find(string name)
@@ -123,11 +107,6 @@ namespace UnityEngine
 				t = next;
 			}
 			return t;
-		}
-
-		public Transform FindChild(string name)
-		{
-			return Find(name);
 		}
 
 		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo)
