@@ -3,13 +3,11 @@ using UnityEngine;
 
 /// <summary>
 /// Plays the game's sounds, each on an AudioSource of its own on the kept DataMgr object: looping
-/// ones (music) at the background volume, the others (effects) at the effect volume until their
-/// clip's length has passed.
+/// ones (music) at the background volume, the others (effects) at the effect volume.
 /// </summary>
 public class SoundMgr : MonoBehaviour
 {
 	private List<AudioSource> m_SourceList = new List<AudioSource>();
-	private Dictionary<AudioSource, float> m_EndTimeDic = new Dictionary<AudioSource, float>();
 	private float m_BGSoundVolume = 1f;
 	private float m_EffSoundVolume = 1f;
 
@@ -48,10 +46,6 @@ public class SoundMgr : MonoBehaviour
 		source.volume = IfLoop ? m_BGSoundVolume : m_EffSoundVolume;
 		source.Play();
 		m_SourceList.Add(source);
-		if (!IfLoop)
-		{
-			m_EndTimeDic[source] = Time.time + Clip.length;
-		}
 		return source;
 	}
 
@@ -77,18 +71,12 @@ public class SoundMgr : MonoBehaviour
 
 	void Update()
 	{
-		// Ends the effects whose clip has run out and removes the sources that stopped.
+		// Removes the sources that stopped.
 		foreach (AudioSource source in m_SourceList.ToArray())
 		{
-			float endTime;
-			if (source != null && m_EndTimeDic.TryGetValue(source, out endTime) && Time.time >= endTime)
-			{
-				source.Stop();
-			}
 			if (source == null || !source.isPlaying)
 			{
 				m_SourceList.Remove(source);
-				m_EndTimeDic.Remove(source);
 				if (source != null)
 				{
 					Destroy(source);
