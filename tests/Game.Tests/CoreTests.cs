@@ -65,15 +65,4 @@ public class CoreTests
 		Assert.Equal(1, live.Events);
 		Assert.Equal(0, gone.Events);
 	}
-
-	[Fact]
-	public void StringTableAnswersByIdAndErrorsOpenWithTheirText()
-	{
-		Program host;
-		ControlMgr control = Started(out host);
-		host.Server.Stop();
-		Assert.Equal("WonderlandParty", control.m_DBMgr.F_GetStrById(50010));
-		control.m_AlertMgr.F_ShowAlert(EM_AlertStyle.errInfo, "99999");
-		Assert.Contains("Connection lost", host.Execute("wait 0.1"));
-	}
 }

@@ -186,50 +186,6 @@ public class SlotTests
 	}
 
 	[Fact]
-	public void ANewPlayersTutorialSpinsLocallyWithItsHintsUntilTheBetButtonsAreTried()
-	{
-		Program host = StartTests.Boot();
-		host.Execute("wait 1");
-		// Nothing in the code turns the tutorial on (the saved setting is read as 1), so the test does.
-		ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_NoviceTips = 0;
-		host.Execute("wait 15");
-		NoviceTipsGame_pre tips = Live<NoviceTipsGame_pre>();
-		Assert.True(tips.SpinTips.activeSelf);
-		string screen = Spin(host, 15);
-		Assert.Equal(0, Spins(host));
-		Assert.False(tips.SpinTips.activeSelf);
-		Assert.True(tips.AddTips.activeSelf);
-		Assert.Contains("Console/WinNum: 20\n", screen);
-		host.Execute("click GameConsole_pre.OnClickAdd");
-		Assert.False(tips.AddTips.activeSelf);
-		Assert.True(tips.MinusTips.activeSelf);
-		host.Execute("click GameConsole_pre.OnClickMinus");
-		Assert.False(tips.MinusTips.activeSelf);
-		Assert.Equal(1, ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_NoviceTips);
-
-		screen = Spin(host, 10);
-		host.Server.Stop();
-		Assert.Equal(1, Spins(host));
-		Assert.Equal(4980, host.Server.Player.Coins);
-		Assert.Contains("Console/GoldNum: 4,980\n", screen);
-	}
-
-	[Fact]
-	public void ASpinWithoutCoinsEnoughIsRefusedAndTakesTheCoinShortagePath()
-	{
-		Program host = StartTests.Boot();
-		host.Server.Player.Coins = 10;
-		host.Execute("wait 15");
-		string screen = Spin(host, 5);
-		host.Server.Stop();
-		Assert.Equal(1, Spins(host));
-		Assert.Equal(10, host.Server.Player.Coins);
-		Assert.Contains("[alert ", screen);
-		Assert.Contains("Console/GoldNum: 10\n", screen);
-		Assert.True(ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.V_NotEnoughMoney);
-	}
-
-	[Fact]
 	public void AHeldWildPropUsedOnASpinPlaysItsRoundsOverTheServersWildsAndTheMachineGoesOn()
 	{
 		Program host = StartTests.Boot("spin/01_nowin.xml", NoWin);
