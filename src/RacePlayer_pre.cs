@@ -134,7 +134,7 @@ public class RacePlayer_pre : ViewBase
 				// and caches it under the FBID.
 				HeadIcon.atlas = NorImgAtlas;
 				HeadIcon.spriteName = "NotFBHead";
-				FB.API(FaceBookHelper.GetPictureURL(m_PlayerRankInfo.FBID,128,128), Facebook.HttpMethod.GET, Picture_Callback);
+				FB.API(FaceBookHelper.GetPictureURL(m_PlayerRankInfo.FBID,128,128), HttpMethod.GET, Picture_Callback);
 			}
 		}
 		else

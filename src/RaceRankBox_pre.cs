@@ -111,7 +111,7 @@ public class RaceRankBox_pre : ViewBase {
 				HeadIcon.spriteName = "RankNotPic";
 				// Placeholder first; the callback replaces it and caches the picture under the
 				// FBID in the AllPngWH atlas.
-				FB.API(FaceBookHelper.GetPictureURL(m_Rank.FBID,128,128), Facebook.HttpMethod.GET, Picture_Callback);
+				FB.API(FaceBookHelper.GetPictureURL(m_Rank.FBID,128,128), HttpMethod.GET, Picture_Callback);
 			}
 		}
 		else
