@@ -105,8 +105,8 @@ public class Fund_pre : ViewBase, AlertHandler, EventHandler
 			temp.transform.parent = DayRoot;
 			temp.transform.localScale = new Vector3(1, 1, 1);
 			temp.transform.localPosition = new Vector3(0, m_ListStartY - m_ItemH * i, -1);
-			temp.GetComponent<UILabel>().text = string.Format("Day {0}: {1} coins, {2} diamonds, {3} wild, {4} double{5}", day.FundIndex,
-				day.FundCoin.ToString("n0"), day.FundDiam, day.FundWild, day.FundDouble, Collected.Contains(day.FundIndex) ? " (collected)" : string.Empty);
+			temp.GetComponent<UILabel>().text = string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(Collected.Contains(day.FundIndex) ? 10302 : 10301), day.FundIndex,
+				day.FundCoin.ToString("n0"), day.FundDiam, day.FundWild, day.FundDouble);
 			m_DayItems.Add(temp);
 		}
 	}
