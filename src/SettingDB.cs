@@ -2068,6 +2068,11 @@ public class SettingDB : DataBase
     }
     private void Rate_CallBack(string xml)
     {
+        // An error reply (WebHelper hands on an empty root) opens no gift.
+        if (xml == "<root></root>")
+        {
+            return;
+        }
         // The rating's answer opens the rate-us gift (the top bars answer RateUsWindow).
         m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.RateUsWindow, null, null);
     }

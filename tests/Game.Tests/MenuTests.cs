@@ -37,6 +37,23 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void ARatingTheServerRefusesAddsNoCoins()
+	{
+		Program host = InGame("getReviewBonus.xml", "<root><error id=\"20003\"/></root>");
+		host.Execute("click GameView.OnClickSetting");
+		host.Execute("click SettingSelPanel2_pre.OnClickRate");
+		host.Execute("click GoToRate_pre.OnClickOk");
+		string refused = host.Execute("wait 1");
+		host.Execute("click MessageBox_pre.OnClickClose");
+		host.Execute("click RateUsGift_pre.OnClickCollect");
+		string after = host.Execute("wait 5");
+		host.Server.Stop();
+		Assert.Contains("Already bought", refused);
+		Assert.DoesNotContain("[alert", after);
+		Assert.Contains("TopBar/GoldNum: 5,000\n", after);
+	}
+
+	[Fact]
 	public void QuitAskedOnTheSlotScreenEndsTheProgramOnYes()
 	{
 		Program host = InGame();
