@@ -3,8 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// One promotion (alert ActiveInfo; the parameter is the activity's place, as
-/// SettingDB.F_GetActiveByIndex takes it, or -1 for the first-purchase offer, which no activity
-/// describes): its pictures, which the lobby downloads to active/&lt;id&gt;_back/_goto/_close.png,
+/// SettingDB.F_GetActiveByIndex takes it, or -1 for the first-purchase offer, the activity of type
+/// FirstPay on the background that SettingDB turns daily among three): its pictures, which the
+/// lobby downloads to active/&lt;id&gt;_back/_goto/_close.png,
 /// its buttons where the activity places them, and its countdown. Goto acts by the activity's
 /// button type as ActivityWindow_pre acts by a card's type (EM_ActicityWinType), or opens the
 /// activity's link, and closes with OK. Close and Escape close with Cancel, on which the lobby goes
@@ -31,11 +32,25 @@ public class ActiveInfo_pre : ViewBase, AlertHandler, EventHandler
 		{
 			m_Info = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetActiveByIndex(index);
 		}
+		for (int i = 0; index == -1 && i < m_ControlMgr.m_DBMgr.m_SettingDB.V_ActivityInfoNum; i++)
+		{
+			if (m_ControlMgr.m_DBMgr.m_SettingDB.F_GetActiveByIndex(i).type == (int)EM_ActiveType.FirstPay)
+			{
+				m_Info = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetActiveByIndex(i);
+			}
+		}
 		if (m_Info == null)
 		{
 			return;
 		}
-		ShowImg(BackImg, "_back.png");
+		if (index == -1)
+		{
+			BackImg.spriteName = "FirstBuy" + m_ControlMgr.m_DBMgr.m_SettingDB.GetFirstBackGround();
+		}
+		else
+		{
+			ShowImg(BackImg, "_back.png");
+		}
 		ShowImg(GotoImg, "_goto.png");
 		ShowImg(CloseImg, "_close.png");
 		GotoBox.size = new Vector3(m_Info.GotoInfo.z, m_Info.GotoInfo.w, 1);
