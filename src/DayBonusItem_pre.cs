@@ -35,7 +35,7 @@ public class DayBonusItem_pre : ViewBase
 
     private void ShowDayBonusInfo()
     {
-        m_CollectDay = m_ControlMgr.m_DBMgr.m_LvDB.V_PlayerDayPayBonus.day;
+        m_CollectDay = m_ControlMgr.m_DBMgr.m_LvDB.V_PlayerDayPayBonus.DayBonusSignDay;
         // While under five days are collected, earlier days show as collected, the next day is
         // collectable and later days stay locked; with day 2 collected, tile 3 is collectable and
         // tiles 4 and 5 are locked.

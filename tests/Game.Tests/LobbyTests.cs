@@ -47,11 +47,16 @@ public class LobbyTests
 	[Fact]
 	public void DailyBonusShowsTheDaysAndCollectsTheDaysBonus()
 	{
-		Program host = Lobby();
+		// The collect's answer: one day in a row.
+		Program host = Lobby("getPlayerDaily.xml", "<root><playersignin bonus=\"1000\" gold=\"{coins}\" date=\"20240101\" time=\"3600\" " +
+			"day=\"1_1_1_1_1000_1_0_0_0_0_0_0_0\" signin=\"1_0_0_0_0\" isCollect=\"1,1,1\" progress=\"5_0_1*1_1*1_1*1\"/></root>");
 		host.Execute("click ScenceView.OnClickSign");
 		string days = host.Execute("wait 1");
 		host.Execute("click DayBouns_pre.OnClickCollect");
 		string after = host.Execute("wait 6");
+		host.Execute("click ScenceView.OnClickSign");
+		host.Execute("wait 1");
+		string next = host.Execute("show Alert/DayBouns2");
 		host.Server.Stop();
 		Assert.Contains("[alert DayBouns2]", days);
 		Assert.Contains("Day_1/DayNumStr: Day 1", days);
@@ -60,6 +65,8 @@ public class LobbyTests
 		Assert.DoesNotContain("[alert", after);
 		Assert.Contains("TopBar/GoldNum: 6,000", after);
 		Assert.Equal(6000, host.Server.Player.Coins);
+		Assert.Contains("Day_1/Collected: []", next);
+		Assert.Contains("Day_2/BackGround: [CanCollectBg]", next);
 	}
 
 	[Fact]
