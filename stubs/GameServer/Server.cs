@@ -8,6 +8,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web;
 using System.Xml;
@@ -27,6 +28,10 @@ namespace GameServer
 		private string m_DefaultFolder;
 		private int m_SpinIndex = 0;
 		private int m_FreeSpins = 0;
+		private Dictionary<string, float> m_RaceStarts = new Dictionary<string, float>();
+		private string m_RaceTid;
+		private HashSet<string> m_RacesPaid = new HashSet<string>();
+		private HashSet<string> m_Opened = new HashSet<string>();
 		private object m_Lock = new object();
 
 		public Player Player { get; } = new Player();
@@ -114,9 +119,16 @@ namespace GameServer
 				}
 				else if (action == "getReviewBonus")
 				{
-					// The rating's gift: the 5,000 coins that RateUsGift_pre adds on the client.
-					Player.Coins += 5000;
+					// The rating's gift: the 5,000 coins that RateUsGift_pre adds on the client, unless the reply is an error.
 					reply = F_ReadReply(action + ".xml");
+					if (!F_IsError(reply))
+					{
+						Player.Coins += 5000;
+					}
+				}
+				else if (action == "tournament" || action == "istournament")
+				{
+					reply = F_Race(action);
 				}
 				else if (F_IsAccountAction(action))
 				{
@@ -129,7 +141,7 @@ namespace GameServer
 				}
 				if (reply != null)
 				{
-					reply = F_Fill(reply);
+					reply = F_Fill(action == "getSlotLvlUp" || action == "getLoadingInfo" || action == "getSlotDynamicInfo" ? F_Opened(reply) : reply);
 				}
 			}
 			// An action without a reply file answers 404, which the client takes as a lost connection.
@@ -142,7 +154,8 @@ namespace GameServer
 
 		/// <summary>
 		/// The cost is line x bet, as the client's cost (SlotsMachineDB.costNeedUseInfo); it is not
-		/// taken while free spins last (the previous reply's result@free above 0). The win is the
+		/// taken while free spins last (the previous reply's result@free above 0) nor for a respin (the
+		/// previous reply's result@play holding 21:n_... with n above 0). The win is the
 		/// reply's result@win; a reply with result@isLvlUp raises the level and pays its bonus.
 		/// </summary>
 		private string F_Spin(NameValueCollection fields)
@@ -184,6 +197,10 @@ namespace GameServer
 				{
 					m_FreeSpins = int.Parse(result.GetAttribute("free"));
 				}
+				if (Regex.IsMatch(result.GetAttribute("play"), "(^|;)21:[1-9]"))
+				{
+					m_FreeSpins = 1;
+				}
 				if (result.HasAttribute("isLvlUp"))
 				{
 					Player.Level++;
@@ -218,6 +235,56 @@ namespace GameServer
 			return reply;
 		}
 
+		/// <summary>
+		/// A race (tournament's result) counts its time down by the game clock from the first answer
+		/// for its tid, as the timed collect counts. A race's result (istournament's result or
+		/// tournament's win, with rank, bonus and vipbonus) adds bonus + vipbonus to the coins, once
+		/// for the race last answered.
+		/// </summary>
+		private string F_Race(string action)
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml(F_ReadReply(action + ".xml"));
+			XmlElement race = (XmlElement)doc.SelectSingleNode("result[@time]");
+			if (action == "tournament" && race != null)
+			{
+				m_RaceTid = race.GetAttribute("tid");
+				if (!m_RaceStarts.ContainsKey(m_RaceTid))
+				{
+					m_RaceStarts[m_RaceTid] = UnityEngine.Time.time;
+				}
+				race.SetAttribute("time", Math.Max(0, int.Parse(race.GetAttribute("time")) - (int)(UnityEngine.Time.time - m_RaceStarts[m_RaceTid])).ToString());
+			}
+			XmlElement win = (XmlElement)doc.SelectSingleNode(action == "tournament" ? "win[@rank]" : "result[@rank]");
+			if (win != null && m_RacesPaid.Add(m_RaceTid))
+			{
+				Player.Coins += long.Parse(win.GetAttribute("bonus")) + long.Parse(win.GetAttribute("vipbonus"));
+			}
+			return doc.OuterXml;
+		}
+
+		/// <summary>
+		/// A machine that a level-up answered opens (getSlotLvlUp's openLevel) is answered open
+		/// (slots@isOpen 1) from then on.
+		/// </summary>
+		private string F_Opened(string reply)
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml(reply);
+			foreach (XmlElement player in doc.SelectNodes("root/player[@openLevel!='']"))
+			{
+				m_Opened.Add(player.GetAttribute("openLevel"));
+			}
+			foreach (XmlElement slots in doc.SelectNodes("root/slots"))
+			{
+				if (m_Opened.Contains(slots.GetAttribute("name")))
+				{
+					slots.SetAttribute("isOpen", "1");
+				}
+			}
+			return doc.OuterXml;
+		}
+
 		private string[] F_SpinFiles()
 		{
 			string[] files = new string[0];
@@ -244,6 +311,14 @@ namespace GameServer
 				}
 			}
 			return null;
+		}
+
+		/// <summary>Whether the reply is an error (root/error), which the client takes as a refusal.</summary>
+		private static bool F_IsError(string reply)
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml(reply);
+			return doc.SelectSingleNode("root/error") != null;
 		}
 
 		private string F_Fill(string reply)

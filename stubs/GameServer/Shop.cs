@@ -11,7 +11,8 @@ namespace GameServer
 	/// collect (getSlotClaim, getSlotDynamicInfo) and the daily bonus (getPlayerDaily) answer from their
 	/// reply files as the others do, and also take the diamonds a purchase costs and add what it gives,
 	/// so the player's coins, diamonds and props stay those that later replies report. A purchase the
-	/// diamonds do not cover answers &lt;root/&gt; (no result).
+	/// diamonds do not cover answers &lt;root/&gt; (no result). A reply file without the node that is
+	/// booked (a refusal) is answered as the file holds it, with nothing booked.
 	/// </summary>
 	public partial class Server
 	{
@@ -52,7 +53,11 @@ namespace GameServer
 					return F_DayBonus(doc, fields["stu"] == "1");
 				default:
 					// getAdBonus, inviteFriends: the video's or the invite's bonus is the player's.
-					Player.Coins += long.Parse(((XmlElement)doc.SelectSingleNode("root/result")).GetAttribute("bonus"), CultureInfo.InvariantCulture);
+					XmlElement result = (XmlElement)doc.SelectSingleNode("root/result");
+					if (result != null)
+					{
+						Player.Coins += long.Parse(result.GetAttribute("bonus"), CultureInfo.InvariantCulture);
+					}
 					return doc.OuterXml;
 			}
 		}
@@ -81,6 +86,10 @@ namespace GameServer
 		private string F_Card(XmlDocument doc, string action, string cardId)
 		{
 			XmlElement cards = (XmlElement)doc.SelectSingleNode("root/cards");
+			if (cards == null)
+			{
+				return doc.OuterXml;
+			}
 			long bonus = 0;
 			foreach (XmlElement card in cards.SelectNodes("card"))
 			{
@@ -122,6 +131,10 @@ namespace GameServer
 		{
 			XmlElement fund = doc.DocumentElement;
 			XmlElement item = (XmlElement)fund.SelectSingleNode("item");
+			if (item == null)
+			{
+				return doc.OuterXml;
+			}
 			if (action == "1" && !Player.Fund && int.Parse(item.GetAttribute("diam")) <= Player.Diamonds)
 			{
 				Player.Diamonds -= int.Parse(item.GetAttribute("diam"));
@@ -139,7 +152,7 @@ namespace GameServer
 					int num;
 					Player.Props.TryGetValue(int.Parse(part[0]), out num);
 					Player.Props[int.Parse(part[0])] = num + int.Parse(part[1]);
-					props += (props.Length > 0 ? "," : string.Empty) + part[0] + "*" + Player.Props[int.Parse(part[0])];
+					props += (props.Length > 0 ? "," : string.Empty) + prop;
 				}
 				Player.FundCollected = true;
 				XmlElement rewards = doc.CreateElement("rewards");
@@ -207,10 +220,12 @@ namespace GameServer
 
 		/// <summary>
 		/// A gift of the bag list or of the loading reply's win node leaves the bag; type 0 takes it
-		/// and its value, coins, is added. The answer is getBagGift's reply file (plg: the coins after).
+		/// and its value, coins, is added. The answer is getBagGift's reply file (plg: the coins after);
+		/// an error reply refuses the claim, and the gift stays.
 		/// </summary>
 		private string F_BagGift(XmlDocument bags, string bid, string type)
 		{
+			string reply = F_ReadReply("getBagGift.xml");
 			XmlDocument loading = new XmlDocument();
 			loading.LoadXml(F_ReadReply("getLoadingInfo.xml"));
 			foreach (XmlDocument doc in new XmlDocument[] { bags, loading })
@@ -218,7 +233,7 @@ namespace GameServer
 				foreach (XmlElement bag in doc.SelectNodes("root/bags/bag|root/win/bag"))
 				{
 					long value;
-					if (bag.GetAttribute("id") == bid && !Player.BagsTaken.Contains(bid))
+					if (bag.GetAttribute("id") == bid && !Player.BagsTaken.Contains(bid) && !F_IsError(reply))
 					{
 						Player.BagsTaken.Add(bid);
 						if (type == "0" && long.TryParse(bag.GetAttribute("value"), out value))
@@ -228,7 +243,7 @@ namespace GameServer
 					}
 				}
 			}
-			return F_ReadReply("getBagGift.xml");
+			return reply;
 		}
 	}
 }
