@@ -146,6 +146,7 @@ public class ShopTests
 	public void TheFundIsBoughtWithDiamondsAndItsDayCollectedInTheLobby()
 	{
 		Program host = StartTests.Boot();
+		host.Server.Player.Props[1001] = 1;
 		Run(host, "wait 15");
 		StartTests.Lobby(host);
 		// The lobby's carousel turns to its second card, the fund promotion, after five seconds.
@@ -159,10 +160,14 @@ public class ShopTests
 		screen = StartTests.Lobby(host);
 		Assert.Contains("[alert Fund]", screen);
 		screen = Run(host, "click Fund_pre.OnClickCollect", "wait 6");
-		host.Server.Stop();
 		Assert.Contains("Day 1: 10,000 coins, 5 diamonds, 1 wild, 1 double (collected)", screen);
 		Assert.Contains("ScenceView/TopBar/GoldNum: 15,000", screen);
 		Assert.Contains("ScenceView/TopBar/GensNum: 55", screen);
+
+		// The day's wild is added to the one held before.
+		screen = Run(host, "click Fund_pre.OnClickClose", "click MissionBox_pre.OnClick", "wait 3");
+		host.Server.Stop();
+		Assert.Contains("/WildNum: 2\n", screen);
 	}
 
 	[Fact]

@@ -58,6 +58,29 @@ public class SocialTests
 	}
 
 	/// <summary>
+	/// An invite the server refuses (a reply without result) is refused on the client: the friends
+	/// window goes back to its Facebook panel, and the coins stay.
+	/// </summary>
+	[Fact]
+	public void AnInviteTheServerRefusesLeavesTheCoins()
+	{
+		Program host = StartTests.Boot("inviteFriends.xml", "<root/>");
+		host.Execute("wait 15");
+		StartTests.Lobby(host);
+		host.Execute("click GoldGiftsFriendBox_pre.OnClickFriend");
+		host.Execute("click InviteSystem_pre.OnClickInviteFriend");
+		host.Execute("click InviteSystem_pre.OnClickInviteFriend");
+		host.Execute("click InviteSystem_pre.OnClickInvite");
+		string refused = host.Execute("wait 3");
+		InviteSystem_pre invite = Object.FindObjectOfType<InviteSystem_pre>();
+		host.Server.Stop();
+
+		Assert.True(invite.FbPanel.activeSelf);
+		Assert.Contains("TopBar/GoldNum: 5,000", refused);
+		Assert.Equal(5000, host.Server.Player.Coins);
+	}
+
+	/// <summary>
 	/// The gifts window lists the bag and the game friends; a gift collected in the lobby pays the
 	/// server's coins and leaves the list; in the slot machine a request refused leaves it too, and a
 	/// gift sent to a chosen friend empties the send list.
@@ -101,15 +124,16 @@ public class SocialTests
 
 	/// <summary>
 	/// The level bar's history lists the player's past races. The server opens a race: the countdown
-	/// and pool show, the drawer's rank and reward tabs list the winners, the countdown's end tells
-	/// the race is over, and the result the server then reports shows after the next spin.
+	/// and pool show, the drawer's rank and reward tabs list the winners, the countdown (past the
+	/// panel's 20-second refresh) ends and tells the race is over, and the result the server then
+	/// reports shows after the next spin, its reward and VIP bonus added to the coins.
 	/// </summary>
 	[Fact]
 	public void ARaceRunsFromItsOpeningThroughTheRankingToItsResult()
 	{
 		Program host = StartTests.Boot(
 			"istournament.xml", "<result isopen=\"1\"/>",
-			"tournament.xml", "<result tid=\"7\" times=\"600\" time=\"19\" players=\"120\" pool=\"250,000\" rank=\"0,1,250000,Alice,2001,1|0,2,180000,You,1001,0\"/>",
+			"tournament.xml", "<result tid=\"7\" times=\"600\" time=\"30\" players=\"120\" pool=\"250,000\" rank=\"0,1,250000,Alice,2001,1|0,2,180000,You,1001,0\"/>",
 			"tournament_more.xml", "<result winplayers=\"0,1,250000,50000,Alice,2001,1|0,2,180000,30000,You,1001,0\" history=\"\" range=\"Gold league\"/>",
 			"spin/01_nowin.xml", "<root><result icons=\"3,6,2,4,5,1,7,8,9,2,3,4,1,9,6\" win=\"0\" line=\"\" special=\"\" plg=\"{coins}\" exp=\"{exp}\" cutexp=\"{exp}\"/></root>",
 			"getPlayerWins.xml", "<player highwin=\"0\" ration=\"0\" freespin=\"0\" game=\"0\" t_win=\"0\" expup=\"0\" ntlvlbonus=\"0\" ntlvlbet=\"2\" t_history=\"1,WonderlandParty,2,30000,May 1\"/>");
@@ -124,12 +148,14 @@ public class SocialTests
 		string rank = host.Execute("wait 1");
 		string reward = host.Execute("click RaceMorePanel_pre.OnClickReward");
 		File.WriteAllText(Path.Combine(Engine.PersistentDataPath, "replies", "istournament.xml"),
-			"<result isopen=\"0\" rank=\"2\" score=\"180000\" bonus=\"30000\" level=\"WonderlandParty\" vipbonus=\"0\" plg=\"35000\"/>");
-		string end = host.Execute("wait 19");
+			"<result isopen=\"0\" rank=\"2\" score=\"180000\" bonus=\"30000\" level=\"WonderlandParty\" vipbonus=\"3000\" plg=\"{coins}\"/>");
+		string end = host.Execute("wait 30");
 		host.Execute("click OnlyEndRace_pre.OnClickBackGame");
 		host.Execute("click GameConsole_pre.OnClickSpin");
 		host.Execute("click GameConsole_pre.OnClickedSpinRelease");
 		string result = host.Execute("wait 8");
+		host.Execute("click EndHasBonus_pre.OnClickShowBonus");
+		string paid = host.Execute("wait 10");
 		host.Server.Stop();
 
 		Assert.Contains("LvExp/History/ListRoot/HistoryBox_0/RankNum: Rank 2", history);
@@ -141,7 +167,9 @@ public class SocialTests
 		Assert.Contains("[alert RaceEndOnly]", end);
 		Assert.Contains("[alert RaceEndIsWin]", result);
 		Assert.Contains("Alert/RaceEndIsWin/rankNum: 2", result);
-		Assert.Contains("Alert/RaceEndIsWin/AllBonus: 30,000", result);
+		Assert.Contains("Alert/RaceEndIsWin/AllBonus: 33,000", result);
+		Assert.Contains("Console/GoldNum: 37,980", paid);
+		Assert.Equal(37980, host.Server.Player.Coins);
 	}
 
 	/// <summary>
