@@ -90,6 +90,7 @@ public class CardInfo_pre : ViewBase,AlertHandler,EventHandler {
 			}
 			else if ((int)Parameter1 == 0)
 			{
+				WaitAnim.SetActive(false);
 				if (m_IfBeforeBuy)
 				{
 					InitBeforeBuy();
