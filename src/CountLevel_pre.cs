@@ -221,6 +221,9 @@ public class CountLevel_pre : ViewBase
 
             // m_Btn marks the slot of the player's current level. EffForm marks where a transition
             // starts and EffTo marks where it ends.
+            MoveUpLeft.enabled = false;
+            MoveUpRight.enabled = true;
+
             ImgMiddle[0].spriteName = m_Btn;
             EffForm[0].SetActive(true);
             EffForm[4].SetActive(true);
