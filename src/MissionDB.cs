@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using NetManager;
 using System.Xml;
 using System;
+using System.Globalization;
 
 public class MissionDB : DataBase
 {
@@ -571,7 +572,7 @@ public class MissionDB : DataBase
                 // the whole load with a partial table.
                 temp.FreeTime = int.Parse(nodeList[i].Attributes["free"].Value);
                 temp.FreeAll = int.Parse(nodeList[i].Attributes["freenum"].Value);
-                temp.FreeBonusAll = float.Parse(nodeList[i].Attributes["freebonus"].Value);
+                temp.FreeBonusAll = float.Parse(nodeList[i].Attributes["freebonus"].Value, CultureInfo.InvariantCulture);
                 temp.MiniGame = int.Parse(nodeList[i].Attributes["game"].Value);
                 if (nodeList[i].Attributes["gametype"] != null)
                 {
@@ -734,10 +735,8 @@ public class MissionDB : DataBase
 					temp.IconFullNum = 0;
 				}
 				if (nodeList [i].Attributes ["ic_bonus"] != null) {
-					// ic_bonus is parsed as int even though IconBonus is a float, so a fractional
-					// value such as "1.5" throws here. The WalletBar play entry below parses it as
-					// float.
-					temp.IconBonus = int.Parse (nodeList [i].Attributes ["ic_bonus"].Value);
+					// ic_bonus is parsed as float, as the WalletBar play entry below also does.
+					temp.IconBonus = float.Parse (nodeList [i].Attributes ["ic_bonus"].Value, CultureInfo.InvariantCulture);
 				} else {
 					temp.IconBonus = 0;
 				}
