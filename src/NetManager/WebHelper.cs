@@ -73,7 +73,7 @@ namespace NetManager
         public void F_PostInfoToUrlGetResult(string url, string ActionName, Hashtable Parameter, RequestCallbackStringTable callBackFun, bool NetLostAlert)
         {
             
-            StartCoroutine(PostInfo(m_ServerAdd + ActionName, Parameter, callBackFun, NetLostAlert));
+            StartCoroutine(PostInfo(url + ActionName, Parameter, callBackFun, NetLostAlert));
         }
         /// <summary>
         /// The callback gets the raw reply on success. It gets "&lt;root&gt;&lt;/root&gt;" on a
