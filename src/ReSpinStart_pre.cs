@@ -161,7 +161,7 @@ public class ReSpinStart_pre : ViewBase,AlertHandler,EventHandler {
                     Texture2D MyPng = ViewBase.m_ControlMgr.m_ResHelper.F_LoadImgFromResFile(SrcStr);
                     ViewBase.m_ControlMgr.m_AtlasMgr.F_ChangeImageAtlasFromResPack(MissionIcon2, SrcStr, MyPng, "AllPngWH", "icon");
                 }
-                MissionIcon.transform.localScale = new Vector3(250, 250, 1);
+                MissionIcon2.transform.localScale = new Vector3(250, 250, 1);
             }
             FirstObj.SetActive(false);
             SecondObj.SetActive(true);
