@@ -427,6 +427,9 @@ public class ResHelper : ViewBase {
 	//ftp下载
 	//view从这个函数调用
 	public void F_StartDownLoadResPack(string URL, string FileName, string ResName, NetManager.RequestCallbackStringTable DownFinsh = null){
+		if(V_IsDownFile){
+			return;
+		}
 		m_ControlMgr.m_PhoneHelper.GetTimingTrackLelDownloadStart();
 		m_DownFilePath = Path.Combine(m_ControlMgr.m_DBMgr.V_ResPath,FileName);
 		m_DownFileTmpPath = m_DownFilePath + ".tmp";
