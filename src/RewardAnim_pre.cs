@@ -25,7 +25,7 @@ public class RewardAnim_pre : ViewBase
         UIAtlas Atlas;
 
         // A "lockWild" atlas that is already loaded is reused. Only its size is chosen again, and
-        // that choice always reads V_New256, even on the Wonderland levels.
+        // that choice reads the same setting that picked the atlas size when it was built.
         Atlas = m_ControlMgr.m_AtlasMgr.F_IsResInResDic("lockWild");
 
         if (Atlas == null)
@@ -67,7 +67,12 @@ public class RewardAnim_pre : ViewBase
         }
         else 
         {
-            if (m_ControlMgr.m_DBMgr.m_slotsDB.V_New256 == string.Empty)
+            string sizeSetting = m_ControlMgr.m_DBMgr.m_slotsDB.V_New256;
+            if (m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.name == "WonderlandParty" || m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.name == "WonderlandParty2")
+            {
+                sizeSetting = m_ControlMgr.m_DBMgr.m_slotsDB.V_ChangeWildConfig.WonderlandSpc;
+            }
+            if (sizeSetting == string.Empty)
             {
                 WildSpr.transform.localScale = new Vector3(184, 184, 1);
             }
