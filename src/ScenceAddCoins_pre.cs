@@ -72,8 +72,7 @@ public class ScenceAddCoins_pre : ViewBase
             {
                 m_IfLifeTime = false;
                 m_LifeTimeGoing = 0;
-                // If F_StartPlay runs again before this fires, m_CoinEff is replaced and only the
-                // newest glow object is destroyed here.
+                // A later F_StartPlay restarts this timer, and a new glow replaces the old one.
                 Destroy(m_CoinEff.gameObject);
             }
         }
@@ -106,6 +105,10 @@ public class ScenceAddCoins_pre : ViewBase
 
     private void CreatGuangYing()
     {
+        if (m_CoinEff != null)
+        {
+            Destroy(m_CoinEff);
+        }
         m_CoinEff = (GameObject)Object.Instantiate(AddCoinsPre);
         m_CoinEff.name = "CoinsEff";
         m_CoinEff.transform.parent = transform;
@@ -128,6 +131,7 @@ public class ScenceAddCoins_pre : ViewBase
 
         m_IfStartGuangYing = true;
         m_IfLifeTime = true;
+        m_LifeTimeGoing = 0;
 
         if (IfFlyCoin && null != FlyCoin)
         {
