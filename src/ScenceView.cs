@@ -480,7 +480,7 @@ public class ScenceView : ViewBase, EventHandler
 
     /// <summary>
     /// Returns true only when the index has already reached V_ActivityInfoNum. Every other path
-    /// returns false, because either a popup opened or CloseActive moved the chain forward.
+    /// returns false, because either a popup opened or the chain moved forward.
     /// </summary>
     private bool StartShowActive()
     {
@@ -496,7 +496,15 @@ public class ScenceView : ViewBase, EventHandler
             }
             else
             {
-                CloseActive();
+                ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_ShowActiveIndex++;
+                if (ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_ShowActiveIndex < ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_ActivityInfoNum)
+                {
+                    StartShowActive();
+                }
+                else
+                {
+                    CloseOtherWin();
+                }
                 return false;
             }
         }
@@ -505,8 +513,8 @@ public class ScenceView : ViewBase, EventHandler
     }
 
     /// <summary>
-    /// This is the close callback of the activity popup, and it is also called directly when the
-    /// random draw skips one. A Cancel result advances to the next activity. Any other result sets
+    /// This is the close callback of the activity popup. A Cancel result advances to the next
+    /// activity. Any other result sets
     /// the index to the end, so no more activities are shown.
     /// </summary>
     private void CloseActive()
