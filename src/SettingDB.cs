@@ -2452,6 +2452,7 @@ public class SettingDB : DataBase
             m_ControlMgr.m_SoundMgr.V_BGSoundVolume = 1f;
         }
         SettingApply();
+        SaveMisInfo();
     }
     //切换音效开关
     public void F_ChangeEffectOpenState()
@@ -2467,6 +2468,7 @@ public class SettingDB : DataBase
             m_ControlMgr.m_SoundMgr.V_EffSoundVolume = 1f;
         }
         SettingApply();
+        SaveMisInfo();
     }
     #endregion
     #region 资源缓存
