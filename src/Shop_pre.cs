@@ -712,9 +712,9 @@ public class Shop_pre : ViewBase, AlertHandler, EventHandler
     private void ShowShopImg()
     {
         Texture2D png = null;
-        // When m_IsEnough is true the _NotEnough image is shown, otherwise _back. Both go into
+        // When m_IsEnough is false the _NotEnough image is shown, otherwise _back. Both go into
         // ShopBackImg.
-        if (m_IsEnough)
+        if (!m_IsEnough)
         {
             png = m_ControlMgr.m_ResHelper.F_LoadImgFromResFile(m_NotEnough);
             m_ControlMgr.m_AtlasMgr.F_ChangeImageAtlasFromResPack(ShopBackImg, m_NotEnough, png, "AllPngWH", "shop");
