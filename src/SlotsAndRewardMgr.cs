@@ -458,6 +458,7 @@ public class SlotsAndRewardMgr : ViewBase, EventHandler {
         if (m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
         {
             // The clip is played as a loop, so it keeps sounding until StopRespinSound runs.
+            StopRespinSound();
             m_RespinSource = m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(m_RespinAudio, true);
         }
     }
