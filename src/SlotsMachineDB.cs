@@ -5438,7 +5438,7 @@ public class SlotsMachineDB : DataBase
         //以每行起始位置结算，不用计算连续性，直接显示有几个大图标
         int Bigicon = F_GetExitsBigIconByRow(row);
         int alonStart = LongStart % (m_IconEachRow[row]);
-        alonStart = (m_IconEachRow[row]) - LongStart - 1;
+        alonStart = (m_IconEachRow[row]) - alonStart;
         if (LongStart < (m_IconEachRow[row]))
         {
             // Fills cells 0 through LongStart in reverse piece order, so the last piece ends at
