@@ -152,6 +152,8 @@ public class SlotsWinLineMgr : ViewBase, EventHandler
 
         initSoundEff();
 
+        initMultiWildSoundEff();
+
         InitGetAudio();
 
         InitInStart();
