@@ -362,29 +362,31 @@ public class Slots_5_3Pre : ViewBase, EventHandler {
 		m_ifFirstAnim2 = true;
 		m_ifSecondAnim2 = true;
 		
-		// Indices use i*IconInRowCount+j, which assumes every column is equally tall. The loop
-		// always runs over five columns.
+		// Indices follow each column's own height from EachRow. The loop always runs over five
+		// columns.
+		int offset = 0;
 		for(int i=0; i<5; i++){
 			m_bonusList.Add(0);
 			m_scatterList.Add(0);
-			for(int j=0; j<IconInRowCount; j++){
-				if(m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(i*IconInRowCount+j)==12
-				   ||m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(i*IconInRowCount+j)==17){
+			for(int j=0; j<EachRow[i]; j++){
+				if(m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(offset+j)==12
+				   ||m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(offset+j)==17){
 					m_bonusList[i]++;
-					m_bonusPos.Add(i*IconInRowCount+j);
+					m_bonusPos.Add(offset+j);
 				}
 				if(m_ControlMgr.m_DBMgr.m_slotsDB.V_TurntableType!=string.Empty){
-					if(m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(i*IconInRowCount+j)==9){
+					if(m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(offset+j)==9){
 						m_scatterList[i]++;
-						m_scatterPos.Add(i*IconInRowCount+j);
+						m_scatterPos.Add(offset+j);
 					}
 				}else{
-					if(m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(i*IconInRowCount+j)==13){
+					if(m_ControlMgr.m_DBMgr.m_slotsDB.F_GetIconIntByIndex(offset+j)==13){
 						m_scatterList[i]++;
-						m_scatterPos.Add(i*IconInRowCount+j);
+						m_scatterPos.Add(offset+j);
 					}
 				}
 			}
+			offset += EachRow[i];
 		}
 		/******************** 动画相关end**************************/
 	}
@@ -784,7 +786,7 @@ public class Slots_5_3Pre : ViewBase, EventHandler {
 								}
 								
 								m_ScattarGet2 = true;
-								if(m_ControlMgr.m_DBMgr.m_slotsDB.V_FirstSpeedUpAnimName != string.Empty && m_ifSecondAnim){
+								if(m_ControlMgr.m_DBMgr.m_slotsDB.V_FirstSpeedUpAnimName != string.Empty && m_ifSecondAnim && m_scatterPos.Count>1){
 									m_ifSecondAnim = false;
 									CreateFirstFreeSpinAniObj(1, m_scatterPos[1]);
 								}
@@ -864,7 +866,7 @@ public class Slots_5_3Pre : ViewBase, EventHandler {
 				if(!m_ScattarGet3){
 					if(m_scatterGOing == 3||(m_ControlMgr.m_DBMgr.m_slotsDB.V_SpeedScattarNum!="0"&&m_scatterNumGOing>=int.Parse(m_ControlMgr.m_DBMgr.m_slotsDB.V_SpeedScattarNum))){
 						if(m_ControlMgr.m_DBMgr.m_slotsDB.V_SpeedUpSoundName != string.Empty){
-							if(m_RecvCount>3){
+							if(m_RecvCount>3 && m_RecvCount<RowCount){
 								StopRowRun(RowLists[m_RecvCount], 1);
 								return;
 							}
