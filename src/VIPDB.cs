@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Xml;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Holds the player's VIP state parsed from the "getPlayerRank" reply; a single VIPInfo instance is
@@ -96,30 +97,30 @@ public class VIPDB : DataBase
 					// optional and leave the previous text in place when absent.
 					string[] vipvalue = xmlNodeList [i].Attributes ["vipvalue"].Value.Split (',');
 					m_VipInfo.NowExp = long.Parse (vipvalue [0]);
-					if (float.TryParse (vipvalue [1], out parsed)) {
+					if (float.TryParse (vipvalue [1], NumberStyles.Float, CultureInfo.InvariantCulture, out parsed)) {
 						// Ratios become whole percents and the cast truncates: "0.15" gives 15.0
 						// and "15%", while "0.155" gives "15%" rather than 16.
 						parsed *= 100.0f;		
 						rounded = (int)parsed;	
 						m_VipInfo.Discount = rounded.ToString () + "%";
 					}
-					if (float.TryParse (vipvalue [2], out parsed)) {
+					if (float.TryParse (vipvalue [2], NumberStyles.Float, CultureInfo.InvariantCulture, out parsed)) {
 						parsed *= 100.0f;
 						rounded = (int)parsed;
 						m_VipInfo.AddExp = rounded.ToString () + "%";
 					}
-					if (float.TryParse (vipvalue [3], out parsed)) {
+					if (float.TryParse (vipvalue [3], NumberStyles.Float, CultureInfo.InvariantCulture, out parsed)) {
 						parsed *= 100.0f;
 						rounded = (int)parsed;
 						m_VipInfo.RaceReward = rounded.ToString () + "%";
 					}
 					// The weekly reward is an absolute amount rather than a ratio, so it is not
 					// scaled; "12000" is shown as "12,000" under the current culture.
-					if (vipvalue.Length > 4 && float.TryParse (vipvalue [4], out parsed)) {
+					if (vipvalue.Length > 4 && float.TryParse (vipvalue [4], NumberStyles.Float, CultureInfo.InvariantCulture, out parsed)) {
 						rounded = (int)parsed;
 						m_VipInfo.WeekReward = rounded.ToString ("n0");
 					}
-					if (vipvalue.Length > 5 && float.TryParse (vipvalue [5], out parsed)) {
+					if (vipvalue.Length > 5 && float.TryParse (vipvalue [5], NumberStyles.Float, CultureInfo.InvariantCulture, out parsed)) {
 						parsed *= 100.0f;
 						rounded = (int)parsed;
 						m_VipInfo.MedaSpin = rounded.ToString () + "%";
@@ -127,26 +128,26 @@ public class VIPDB : DataBase
 					//next
 					string[] nextvip = xmlNodeList [i].Attributes ["nextvip"].Value.Split (',');
 					m_VipInfo.NextExp = long.Parse (nextvip [0]);
-					if (float.TryParse (nextvip [1], out parsed)) {
+					if (float.TryParse (nextvip [1], NumberStyles.Float, CultureInfo.InvariantCulture, out parsed)) {
 						parsed *= 100.0f;		
 						rounded = (int)parsed;	
 						m_VipInfo.NextDiscount = rounded.ToString () + "%";
 					}
-					if (float.TryParse (nextvip [2], out parsed)) {
+					if (float.TryParse (nextvip [2], NumberStyles.Float, CultureInfo.InvariantCulture, out parsed)) {
 						parsed *= 100.0f;
 						rounded = (int)parsed;
 						m_VipInfo.NextAddExp = rounded.ToString () + "%";
 					}
-					if (float.TryParse (nextvip [3], out parsed)) {
+					if (float.TryParse (nextvip [3], NumberStyles.Float, CultureInfo.InvariantCulture, out parsed)) {
 						parsed *= 100.0f;
 						rounded = (int)parsed;
 						m_VipInfo.NextRaceReward = rounded.ToString () + "%";
 					}
-					if (nextvip.Length > 4 && float.TryParse (nextvip [4], out parsed)) {
+					if (nextvip.Length > 4 && float.TryParse (nextvip [4], NumberStyles.Float, CultureInfo.InvariantCulture, out parsed)) {
 						rounded = (int)parsed;
 						m_VipInfo.NextWeekReward = rounded.ToString ("n0");
 					}
-					if (nextvip.Length > 5 && float.TryParse (nextvip [5], out parsed)) {
+					if (nextvip.Length > 5 && float.TryParse (nextvip [5], NumberStyles.Float, CultureInfo.InvariantCulture, out parsed)) {
 						parsed *= 100.0f;
 						rounded = (int)parsed;
 						m_VipInfo.NextMedaSpin = rounded.ToString () + "%";
