@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Pop-up shown at the end of a contest that paid a reward. It shows rank, race reward, VIP extra
@@ -140,7 +141,7 @@ public class EndHasBonus_pre : ViewBase,AlertHandler,EventHandler
 
         // VipMore and Reward must parse as floats or float.Parse throws. A VIP extra of 0 shows
         // the become-VIP offer only when F_CtrlsInfo(3) is also true.
-        float tempVipNum = float.Parse(m_ControlMgr.m_DBMgr.m_RaceDB.V_GetRaceEndInfo.VipMore);
+        float tempVipNum = float.Parse(m_ControlMgr.m_DBMgr.m_RaceDB.V_GetRaceEndInfo.VipMore, CultureInfo.InvariantCulture);
 
         if (tempVipNum == 0 && m_ControlMgr.m_DBMgr.m_LvDB.F_CtrlsInfo(3))
         {
@@ -150,7 +151,7 @@ public class EndHasBonus_pre : ViewBase,AlertHandler,EventHandler
 
         VipNum.text = tempVipNum.ToString("n0");
 
-        float tempWinNum = float.Parse(m_ControlMgr.m_DBMgr.m_RaceDB.V_GetRaceEndInfo.Reward);
+        float tempWinNum = float.Parse(m_ControlMgr.m_DBMgr.m_RaceDB.V_GetRaceEndInfo.Reward, CultureInfo.InvariantCulture);
 
         WinNum.text = tempWinNum.ToString("n0");
 

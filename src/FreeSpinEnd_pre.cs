@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using System.Globalization;
 
 
 /// <summary>
@@ -128,14 +129,14 @@ public class FreeSpinEnd_pre : ViewBase,AlertHandler,EventHandler
 			
 			Num = m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinEndPosNum.Split(',');
 			FreeTime2.text = m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinAll.ToString();
-			FreeTime2.gameObject.transform.localPosition = new Vector3(float.Parse(Num[0]),float.Parse(Num[1]),-1.0f);
+			FreeTime2.gameObject.transform.localPosition = new Vector3(float.Parse(Num[0], CultureInfo.InvariantCulture),float.Parse(Num[1], CultureInfo.InvariantCulture),-1.0f);
 			
 			Num = m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinEndPosCoin.Split(',');
 			WinGold2.text = m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinBonusAll.ToString("n0");
-			WinGold2.gameObject.transform.localPosition = new Vector3(float.Parse(Num[0]),float.Parse(Num[1]),-1.0f);
+			WinGold2.gameObject.transform.localPosition = new Vector3(float.Parse(Num[0], CultureInfo.InvariantCulture),float.Parse(Num[1], CultureInfo.InvariantCulture),-1.0f);
 			
 			Num = m_ControlMgr.m_DBMgr.m_slotsDB.V_FreeSpinEndPosButton.Split(',');
-			StartBox.gameObject.transform.localPosition = new Vector3(float.Parse(Num[0]),float.Parse(Num[1]),-1.0f);
+			StartBox.gameObject.transform.localPosition = new Vector3(float.Parse(Num[0], CultureInfo.InvariantCulture),float.Parse(Num[1], CultureInfo.InvariantCulture),-1.0f);
 		}
 		
 		

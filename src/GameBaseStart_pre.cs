@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 public class GameBaseStart_pre : ViewBase
 {
@@ -23,8 +24,8 @@ public class GameBaseStart_pre : ViewBase
 	/// </summary>
 	void InitWin(){
 		string[] pos1 = m_StartWinInfo["startBtn"].ToString().Split(',');
-		float m_position1_x = float.Parse(pos1[0]);
-		float m_position1_y = float.Parse(pos1[1]);
+		float m_position1_x = float.Parse(pos1[0], CultureInfo.InvariantCulture);
+		float m_position1_y = float.Parse(pos1[1], CultureInfo.InvariantCulture);
 		StartBtn.transform.localPosition = new Vector3(m_position1_x,m_position1_y,StartBtn.transform.localPosition.z);
 	}
 	

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class GameConsole_pre : ViewBase,EventHandler{
 	
@@ -592,7 +593,7 @@ public class GameConsole_pre : ViewBase,EventHandler{
 			m_IsNeedAddCoinAnim = true;
 			m_ControlMgr.m_DBMgr.m_RaceDB.V_GetRankBonus = false;
 			
-			float RankBonus = float.Parse(m_ControlMgr.m_DBMgr.m_RaceDB.V_GetRaceEndInfo.VipMore) + float.Parse(m_ControlMgr.m_DBMgr.m_RaceDB.V_GetRaceEndInfo.Reward);
+			float RankBonus = float.Parse(m_ControlMgr.m_DBMgr.m_RaceDB.V_GetRaceEndInfo.VipMore, CultureInfo.InvariantCulture) + float.Parse(m_ControlMgr.m_DBMgr.m_RaceDB.V_GetRaceEndInfo.Reward, CultureInfo.InvariantCulture);
 			StartGoldChange((int)RankBonus);
 			
 			m_GoldChangeSpeed *= 2;
@@ -929,7 +930,7 @@ public class GameConsole_pre : ViewBase,EventHandler{
 			}
 			
 			if (m_ControlMgr.m_DBMgr.m_RaceDB.V_GetRankBonus) {			//排名奖励 金币奖励去掉
-				float RaceAndVip = float.Parse(m_ControlMgr.m_DBMgr.m_RaceDB.V_GetRaceEndInfo.VipMore) + float.Parse(m_ControlMgr.m_DBMgr.m_RaceDB.V_GetRaceEndInfo.Reward);
+				float RaceAndVip = float.Parse(m_ControlMgr.m_DBMgr.m_RaceDB.V_GetRaceEndInfo.VipMore, CultureInfo.InvariantCulture) + float.Parse(m_ControlMgr.m_DBMgr.m_RaceDB.V_GetRaceEndInfo.Reward, CultureInfo.InvariantCulture);
 				m_newGoldNum -= (int)RaceAndVip;
 			}
 			

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 /// <summary>
 /// Multiplier label that flies to a target, then plays a box-open animation.
@@ -38,16 +39,16 @@ public class InfoAddMulit_pre : ViewBase
         if (m_gameInfo.ContainsKey("MutilLabColor"))
         {
             tempMutilLabColor = m_gameInfo["MutilLabColor"].ToString().Split(',');
-            float MutilLabColorR = float.Parse(tempMutilLabColor[0]) / 255;
-            float MutilLabColorG = float.Parse(tempMutilLabColor[1]) / 255;
-            float MutilLabColorB = float.Parse(tempMutilLabColor[2]) / 255;
+            float MutilLabColorR = float.Parse(tempMutilLabColor[0], CultureInfo.InvariantCulture) / 255;
+            float MutilLabColorG = float.Parse(tempMutilLabColor[1], CultureInfo.InvariantCulture) / 255;
+            float MutilLabColorB = float.Parse(tempMutilLabColor[2], CultureInfo.InvariantCulture) / 255;
             AddMulit.color = new Color(MutilLabColorR, MutilLabColorG, MutilLabColorB);
         }
         if (m_gameInfo.ContainsKey("MutilLabSize"))
         {
             tempMutilLabColor = m_gameInfo["MutilLabSize"].ToString().Split(',');
-            float MutilLabSizeSX = float.Parse(tempMutilLabColor[0]);
-            float MutilLabSizeSY = float.Parse(tempMutilLabColor[1]);
+            float MutilLabSizeSX = float.Parse(tempMutilLabColor[0], CultureInfo.InvariantCulture);
+            float MutilLabSizeSY = float.Parse(tempMutilLabColor[1], CultureInfo.InvariantCulture);
             AddMulit.transform.localScale = new Vector3(MutilLabSizeSX, MutilLabSizeSY, 1);
         }
 
@@ -134,8 +135,8 @@ public class InfoAddMulit_pre : ViewBase
 		
 		string[] pos1 = m_gameInfo["ScoreLabPos"].ToString().Split (',');
 		// ScoreLabPos is absolute, so it is turned into a position relative to this object.
-		float mPos1_x = float.Parse (pos1 [0]) -this.transform.localPosition.x;
-		float mPos1_y = float.Parse (pos1 [1]) -this.transform.localPosition.y;
+		float mPos1_x = float.Parse (pos1 [0], CultureInfo.InvariantCulture) -this.transform.localPosition.x;
+		float mPos1_y = float.Parse (pos1 [1], CultureInfo.InvariantCulture) -this.transform.localPosition.y;
 		ChangeImg.transform.localPosition =  new Vector3 (mPos1_x,mPos1_y,-1);
 
 	}

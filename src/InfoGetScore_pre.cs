@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 /// <summary>
 /// Total score label; it stops updating after the mini-game end event.
@@ -29,9 +30,9 @@ public class InfoGetScore_pre : ViewBase
         if (m_gameInfo.ContainsKey("ScoreLabColor"))
         {
             tempMutilLabColor = m_gameInfo["ScoreLabColor"].ToString().Split(',');
-            float mMutilLabColorR = float.Parse(tempMutilLabColor[0]) / 255;
-            float mMutilLabColorG = float.Parse(tempMutilLabColor[1]) / 255;
-            float mMutilLabColorB = float.Parse(tempMutilLabColor[2]) / 255;
+            float mMutilLabColorR = float.Parse(tempMutilLabColor[0], CultureInfo.InvariantCulture) / 255;
+            float mMutilLabColorG = float.Parse(tempMutilLabColor[1], CultureInfo.InvariantCulture) / 255;
+            float mMutilLabColorB = float.Parse(tempMutilLabColor[2], CultureInfo.InvariantCulture) / 255;
             if (AllScoreLab)
             {
                 AllScoreLab.color = new Color(mMutilLabColorR, mMutilLabColorG, mMutilLabColorB);
@@ -40,8 +41,8 @@ public class InfoGetScore_pre : ViewBase
         if (m_gameInfo.ContainsKey("ScoreLabSize"))
         {
             tempMutilLabColor = m_gameInfo["ScoreLabSize"].ToString().Split(',');
-            float mMutilLabSizeSX = float.Parse(tempMutilLabColor[0]);
-            float mMutilLabSizeSY = float.Parse(tempMutilLabColor[1]);
+            float mMutilLabSizeSX = float.Parse(tempMutilLabColor[0], CultureInfo.InvariantCulture);
+            float mMutilLabSizeSY = float.Parse(tempMutilLabColor[1], CultureInfo.InvariantCulture);
             if (AllScoreLab)
             {
                 AllScoreLab.transform.localScale = new Vector3(mMutilLabSizeSX, mMutilLabSizeSY, 1);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 
 /// <summary>
@@ -77,7 +78,7 @@ public class JackPotMove_pre : ViewBase, EventHandler
                             JackPotStr.text = string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10272), m_ControlMgr.m_DBMgr.m_MissionDB.F_GetChapterInfoById2(m_JackPotNoticeInfo.sid).name);
                             // bonus is a string and float.Parse throws if it is not numeric; "n0"
                             // adds group separators, so "1234567" shows as 1,234,567.
-                            JackPotBonus.text = string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10235), float.Parse(m_JackPotNoticeInfo.bonus).ToString("n0"));
+                            JackPotBonus.text = string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10235), float.Parse(m_JackPotNoticeInfo.bonus, CultureInfo.InvariantCulture).ToString("n0"));
                             // 获取图片整理
                             if (m_JackPotNoticeInfo.type == 1)
                             {

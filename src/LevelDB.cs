@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 public class LevelDB : DataBase {
 
@@ -788,7 +789,7 @@ public class LevelDB : DataBase {
 			// server sends them ascending.
 			string[] Multiple = playerNode.Attributes["bet"].Value.Split(new char[]{','});
 			for(int i = 0; i < Multiple.Length; i++){
-				m_Multiple.Add(float.Parse(Multiple[i]));
+				m_Multiple.Add(float.Parse(Multiple[i], CultureInfo.InvariantCulture));
 			}
 			
 			//将默认使用倍率设为最大
@@ -858,7 +859,7 @@ public class LevelDB : DataBase {
 				m_LevelLog.NextLevelExp = NumU.ToString("n0");
 			}
 		  //下级奖励	
-			NumU = float.Parse(playerNode.Attributes["ntlvlbonus"].Value);
+			NumU = float.Parse(playerNode.Attributes["ntlvlbonus"].Value, CultureInfo.InvariantCulture);
 			if(NumU >= 1000000){
 				NumU = NumU/1000000;
 				m_LevelLog.NextLevelBonus = NumU.ToString("n0") + "M";
@@ -885,20 +886,20 @@ public class LevelDB : DataBase {
 			// Reads the current top step, so m_Multiple must already be filled by
 			// UserInfo_CallBack before a level-up reply arrives.
 			float maxID = m_Multiple[m_Multiple.Count - 1];
-			float newBet = float.Parse(temp1[temp1.Length - 1]);
+			float newBet = float.Parse(temp1[temp1.Length - 1], CultureInfo.InvariantCulture);
 			// Both branches store the new top step, so V_NewBet is always the last value in the
 			// reply's bet list.
 			if(newBet > maxID){
-				m_NewBetCanUse = float.Parse(temp1[temp1.Length - 1]);
+				m_NewBetCanUse = float.Parse(temp1[temp1.Length - 1], CultureInfo.InvariantCulture);
 			}
 			else {
-				m_NewBetCanUse = float.Parse(temp1[temp1.Length - 1]);
+				m_NewBetCanUse = float.Parse(temp1[temp1.Length - 1], CultureInfo.InvariantCulture);
 			}
 			
 			//存储升级后可用倍率
 			m_Multiple.Clear();
 			for(int i = 0; i < temp1.Length; i++){
-				m_Multiple.Add(float.Parse(temp1[i]));
+				m_Multiple.Add(float.Parse(temp1[i], CultureInfo.InvariantCulture));
 			}
 			m_ControlMgr.m_GoogleServerHelper.F_SetLeaderBoardsValue(GoogleServerHelper.EM_AchievementsId.HighestLevel, m_level);
 
@@ -1044,7 +1045,7 @@ public class LevelDB : DataBase {
 						string[] renName = tempStr.Split(new char[]{'_'});
 						// Each entry is "bet_value"; the bet text is parsed as float and the value
 						// as int.
-						missionInfo.IconBet.Add (float.Parse(renName[0]), int.Parse(renName[1]));
+						missionInfo.IconBet.Add (float.Parse(renName[0], CultureInfo.InvariantCulture), int.Parse(renName[1]));
 					}
 				} 
 			}
@@ -1117,13 +1118,13 @@ public class LevelDB : DataBase {
 			//可领总金币数
 			m_PlayerPayInfo.m_PayNum = int.Parse(playerClaimNode.Attributes["claimgold"].Value);
 			//每次领取金币数
-			m_PlayerPayInfo.m_PartPay = float.Parse(playerClaimNode.Attributes["onegold"].Value);
+			m_PlayerPayInfo.m_PartPay = float.Parse(playerClaimNode.Attributes["onegold"].Value, CultureInfo.InvariantCulture);
 			//已领金币数
 			m_PlayerPayInfo.m_GetPay = int.Parse(playerClaimNode.Attributes["bonus"].Value);
 
 			m_PlayerPayInfo.m_stu = int.Parse(playerClaimNode.Attributes["stu"].Value) == 1;
 			if(playerClaimNode.Attributes["progress"] != null){
-				m_PlayerPayInfo.m_Progress = float.Parse(playerClaimNode.Attributes["progress"].Value);
+				m_PlayerPayInfo.m_Progress = float.Parse(playerClaimNode.Attributes["progress"].Value, CultureInfo.InvariantCulture);
 			}
 			else{
 				m_PlayerPayInfo.m_Progress = 0;	
@@ -1155,7 +1156,7 @@ public class LevelDB : DataBase {
 			m_PlayerDayBonus.Bonus = int.Parse(playerClaimNode.Attributes["bonus"].Value);//会员升级领取奖励金额
 			
 			if(playerClaimNode.Attributes["vipBonus"] != null){
-				m_PlayerDayBonus.VipBonus = float.Parse(playerClaimNode.Attributes["vipBonus"].Value);//会员每天领取倍数
+				m_PlayerDayBonus.VipBonus = float.Parse(playerClaimNode.Attributes["vipBonus"].Value, CultureInfo.InvariantCulture);//会员每天领取倍数
 				// A zero or missing VIP multiplier is treated as 1 so multiplying by it never
 				// zeroes the reward.
 				if(m_PlayerDayBonus.VipBonus == 0){
@@ -1243,13 +1244,13 @@ public class LevelDB : DataBase {
 			//可领总金币数
 			m_PlayerPayInfo.m_PayNum = int.Parse(playerClaimNode.Attributes["claimgold"].Value);
 			//每次领取金币数
-			m_PlayerPayInfo.m_PartPay = float.Parse(playerClaimNode.Attributes["onegold"].Value);
+			m_PlayerPayInfo.m_PartPay = float.Parse(playerClaimNode.Attributes["onegold"].Value, CultureInfo.InvariantCulture);
 			//已领金币数
 			m_PlayerPayInfo.m_GetPay = int.Parse(playerClaimNode.Attributes["bonus"].Value);
 
 			m_PlayerPayInfo.m_stu = int.Parse(playerClaimNode.Attributes["stu"].Value) == 1;
 			if(playerClaimNode.Attributes["progress"] != null){
-				m_PlayerPayInfo.m_Progress = float.Parse(playerClaimNode.Attributes["progress"].Value);
+				m_PlayerPayInfo.m_Progress = float.Parse(playerClaimNode.Attributes["progress"].Value, CultureInfo.InvariantCulture);
 			}
 			else{
 				m_PlayerPayInfo.m_Progress = 0;	

@@ -614,11 +614,11 @@ public class MissionDB : DataBase
                     temp.FileSize = long.Parse(nodeList[i].Attributes["resize"].Value);
                 }
 				
-                temp.LastUseBet = float.Parse(nodeList[i].Attributes["defBet"].Value);
+                temp.LastUseBet = float.Parse(nodeList[i].Attributes["defBet"].Value, CultureInfo.InvariantCulture);
                 //levelbet字段
                 if (nodeList[i].Attributes["levelbet"] != null)
                 {
-                    temp.ConstUseBet = float.Parse(nodeList[i].Attributes["levelbet"].Value);
+                    temp.ConstUseBet = float.Parse(nodeList[i].Attributes["levelbet"].Value, CultureInfo.InvariantCulture);
                 }
                 //isOpen字段
                 temp.islcok = int.Parse(nodeList[i].Attributes["isOpen"].Value) == 0 ? true : false;
@@ -630,11 +630,11 @@ public class MissionDB : DataBase
                 temp.isRace = int.Parse(nodeList[i].Attributes["istm"].Value) == 1 ? true : false;
 
                 //sv字段
-                temp.NeedVer = float.Parse(nodeList[i].Attributes["sv"].Value);
+                temp.NeedVer = float.Parse(nodeList[i].Attributes["sv"].Value, CultureInfo.InvariantCulture);
                 //minBet字段
                 if (nodeList[i].Attributes["minBet"] != null)
                 {
-                    temp.MinBet = float.Parse(nodeList[i].Attributes["minBet"].Value);
+                    temp.MinBet = float.Parse(nodeList[i].Attributes["minBet"].Value, CultureInfo.InvariantCulture);
                 }
                 else
                 {
@@ -714,7 +714,7 @@ public class MissionDB : DataBase
                         foreach (var val in BigIcon)
                         {
                             string[] tempIconBet = val.Split('_');
-                            float num = float.Parse(tempIconBet[0]);
+                            float num = float.Parse(tempIconBet[0], CultureInfo.InvariantCulture);
                             int BigIconVal = int.Parse(tempIconBet[1]);
                             temp.IconBet.Add(num, BigIconVal);
                         }
@@ -761,7 +761,7 @@ public class MissionDB : DataBase
                                      string[] play2 = playTemp[1].Split('_');
                                      temp.IconNowNum = int.Parse(play2[0]);
                                      temp.IconFullNum = int.Parse(play2[1]);
-                                     temp.IconBonus = float.Parse(play2[2]);
+                                     temp.IconBonus = float.Parse(play2[2], CultureInfo.InvariantCulture);
                                  }
                                  else
                                  {
@@ -856,9 +856,9 @@ public class MissionDB : DataBase
 									    m_MissionPool.Add(temp.AllJackPotID ,ids);
 								    }
 								    string[] playAllJackPot2 = playAllJackPot1[1].Split(',');
-								    temp.AllJackPotMinor = double.Parse(playAllJackPot2[0]);
-								    temp.AllJackPotMajor = double.Parse(playAllJackPot2[1]);
-								    temp.AllJackPotMega = double.Parse(playAllJackPot2[2]);
+								    temp.AllJackPotMinor = double.Parse(playAllJackPot2[0], CultureInfo.InvariantCulture);
+								    temp.AllJackPotMajor = double.Parse(playAllJackPot2[1], CultureInfo.InvariantCulture);
+								    temp.AllJackPotMega = double.Parse(playAllJackPot2[2], CultureInfo.InvariantCulture);
 							    }
 
 							    break;
@@ -871,9 +871,9 @@ public class MissionDB : DataBase
 								    // "5_20_10,50,200". These values are stored per level and are
 								    // not linked to the pool map.
 								    string[] playOneJackPot2 = playOneJackPot1 [2].Split (',');
-								    temp.OneJackPotMinor = double.Parse(playOneJackPot2[0]);
-								    temp.OneJackPotMajor = double.Parse(playOneJackPot2[1]);
-								    temp.OneJackPotMega = double.Parse(playOneJackPot2[2]);
+								    temp.OneJackPotMinor = double.Parse(playOneJackPot2[0], CultureInfo.InvariantCulture);
+								    temp.OneJackPotMajor = double.Parse(playOneJackPot2[1], CultureInfo.InvariantCulture);
+								    temp.OneJackPotMega = double.Parse(playOneJackPot2[2], CultureInfo.InvariantCulture);
 								    
 							    }
 							    break;
@@ -952,7 +952,7 @@ public class MissionDB : DataBase
                     m_MissionDic[id].FreeTime = int.Parse(nodeList[i].Attributes["free"].Value);
                     m_MissionDic[id].MiniGame = int.Parse(nodeList[i].Attributes["game"].Value);
                     //defBet字段
-                    m_MissionDic[id].LastUseBet = float.Parse(nodeList[i].Attributes["defBet"].Value);
+                    m_MissionDic[id].LastUseBet = float.Parse(nodeList[i].Attributes["defBet"].Value, CultureInfo.InvariantCulture);
 
                     //isOpen字段
                     m_MissionDic[id].islcok = int.Parse(nodeList[i].Attributes["isOpen"].Value) == 0 ? true : false;
@@ -1012,9 +1012,9 @@ public class MissionDB : DataBase
                     {
                         // This throws if a pooled sid no longer matches any level, since the
                         // lookup then returns null.
-                        F_GetChapterInfoById(val).AllJackPotMinor = double.Parse(JackValue[0]);
-                        F_GetChapterInfoById(val).AllJackPotMajor = double.Parse(JackValue[1]);
-                        F_GetChapterInfoById(val).AllJackPotMega = double.Parse(JackValue[2]);
+                        F_GetChapterInfoById(val).AllJackPotMinor = double.Parse(JackValue[0], CultureInfo.InvariantCulture);
+                        F_GetChapterInfoById(val).AllJackPotMajor = double.Parse(JackValue[1], CultureInfo.InvariantCulture);
+                        F_GetChapterInfoById(val).AllJackPotMega = double.Parse(JackValue[2], CultureInfo.InvariantCulture);
                     }
                 }
 

@@ -7,6 +7,7 @@ using Facebook;
 
 using UnityEngine;
 using UnityEngine.Advertisements;
+using System.Globalization;
 
 public class PhoneHelper : ViewBase
 {
@@ -111,10 +112,10 @@ public class PhoneHelper : ViewBase
     AndroidSlotUitlsClass = m_ControlMgr.m_DBMgr.F_GetStrById(50006);//Android调用类名
     AndroidBillingClass = m_ControlMgr.m_DBMgr.F_GetStrById(50007);//Android支付类名
     m_PublicKey = m_ControlMgr.m_DBMgr.F_GetStrById(50008);//Google支付BASE64公钥
-    m_gameVer = float.Parse(m_ControlMgr.m_DBMgr.F_GetStrById(50009));//游戏版本号
+    m_gameVer = float.Parse(m_ControlMgr.m_DBMgr.F_GetStrById(50009), CultureInfo.InvariantCulture);//游戏版本号
     
     AndroidGoogleAnalyClass = m_ControlMgr.m_DBMgr.F_GetStrById(50011);
-    m_gameVerSetting = float.Parse(m_ControlMgr.m_DBMgr.F_GetStrById(50012));//用于提示
+    m_gameVerSetting = float.Parse(m_ControlMgr.m_DBMgr.F_GetStrById(50012), CultureInfo.InvariantCulture);//用于提示
     m_gamePlatform = m_ControlMgr.m_DBMgr.F_GetStrById(50013);
 
     m_StartTime = DateTime.Now.Ticks;
@@ -807,7 +808,7 @@ public class PhoneHelper : ViewBase
         //检测版本成功
         m_IsCheckVer = true;
 
-        float.TryParse(Node.Attributes["version"].Value, out longServer);
+        float.TryParse(Node.Attributes["version"].Value, NumberStyles.Float, CultureInfo.InvariantCulture, out longServer);
 
         //取得服务器的界面及设置数据
         m_serverUrl = "http://" + Node.Attributes["server"].Value + "/slot/";

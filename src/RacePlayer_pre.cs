@@ -1,6 +1,7 @@
 using UnityEngine;
 using LitJson;
 using Facebook;
+using System.Globalization;
 //显示玩家比赛列表的排名信息组件
 public class RacePlayer_pre : ViewBase
 {
@@ -53,7 +54,7 @@ public class RacePlayer_pre : ViewBase
 	private void SetInfo()
 	{
 		// pts arrives as a string and is displayed after dividing by 100, so "12345" shows as 123.
-		int scoreTem = (int)(float.Parse(m_PlayerRankInfo.pts));
+		int scoreTem = (int)(float.Parse(m_PlayerRankInfo.pts, CultureInfo.InvariantCulture));
 		//是否是自己
 		if(m_PlayerRankInfo.UserId == m_ControlMgr.m_DBMgr.m_LvDB.V_UserId)
 		{

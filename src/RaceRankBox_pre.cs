@@ -1,6 +1,7 @@
 using UnityEngine;
 using LitJson;
 using Facebook;
+using System.Globalization;
 //RacePanel排名对象
 public class RaceRankBox_pre : ViewBase {
 
@@ -83,7 +84,7 @@ public class RaceRankBox_pre : ViewBase {
 		}
 
 		// Score is shown divided by 100, as in RacePlayer_pre.
-		int scoreTem = (int)(float.Parse(m_Rank.pts));
+		int scoreTem = (int)(float.Parse(m_Rank.pts, CultureInfo.InvariantCulture));
 		scoreTem = scoreTem/100;
 		ScoreNum.text =  string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10023),scoreTem.ToString("n0"));
 		NickName.text = m_Rank.Nick;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Xml;
 using System.IO;
+using System.Globalization;
 
 public class SettingDB : DataBase
 {
@@ -1589,7 +1590,7 @@ public class SettingDB : DataBase
                 _preferential.CloseImgAdd = _nodelist[i].Attributes["closebg"].Value;
                 if (_nodelist[i].Attributes["rate"] != null)
                 {
-                    _preferential.Rate = float.Parse(_nodelist[i].Attributes["rate"].Value);
+                    _preferential.Rate = float.Parse(_nodelist[i].Attributes["rate"].Value, CultureInfo.InvariantCulture);
                 }
                 else
                 {
@@ -1949,7 +1950,7 @@ public class SettingDB : DataBase
             // here.
             m_ScenceHistoryInfo.Clear();
             //最高赢取
-            float _temp = float.Parse(_node.Attributes["highwin"].Value);
+            float _temp = float.Parse(_node.Attributes["highwin"].Value, CultureInfo.InvariantCulture);
             if (_temp >= 1000000f)
             {
                 _temp = _temp / 1000000;
@@ -1960,7 +1961,7 @@ public class SettingDB : DataBase
                 m_SelfLog.HightWin = _temp.ToString("n0");
             }
             //最高盈利率
-            _temp = float.Parse(_node.Attributes["ration"].Value);
+            _temp = float.Parse(_node.Attributes["ration"].Value, CultureInfo.InvariantCulture);
             if (_temp >= 1000000f)
             {
                 _temp = _temp / 1000000f;
@@ -1980,7 +1981,7 @@ public class SettingDB : DataBase
             //最多mini游戏
             m_SelfLog.MiniGame = _node.Attributes["game"].Value;
             //最高赛季累计午金币
-            _temp = float.Parse(_node.Attributes["t_win"].Value);
+            _temp = float.Parse(_node.Attributes["t_win"].Value, CultureInfo.InvariantCulture);
             if (_temp >= 1000000f)
             {
                 _temp = _temp / 1000000f;
@@ -1992,7 +1993,7 @@ public class SettingDB : DataBase
             }
 
             //升级提升 金币
-            _temp = float.Parse(_node.Attributes["expup"].Value);
+            _temp = float.Parse(_node.Attributes["expup"].Value, CultureInfo.InvariantCulture);
             if (_temp >= 1000000f)
             {
                 _temp = _temp / 1000000f;
@@ -2004,7 +2005,7 @@ public class SettingDB : DataBase
             }
 
             //升级提升 赚取红包
-            _temp = float.Parse(_node.Attributes["ntlvlbonus"].Value);
+            _temp = float.Parse(_node.Attributes["ntlvlbonus"].Value, CultureInfo.InvariantCulture);
             if (_temp >= 1000000f)
             {
                 _temp = _temp / 1000000;
@@ -2393,7 +2394,7 @@ public class SettingDB : DataBase
         {
             // The version string must parse as a float, for example "2.8"; anything else throws
             // here.
-            float _version = float.Parse(m_ControlMgr.m_DBMgr.F_GetStrById(50009));
+            float _version = float.Parse(m_ControlMgr.m_DBMgr.F_GetStrById(50009), CultureInfo.InvariantCulture);
             if (_version > 1.15f)
             {
                 m_BaseInfoFile.Clean4_5Res = 1;
@@ -2403,7 +2404,7 @@ public class SettingDB : DataBase
         //新版本清除图标缓存
         if (m_BaseInfoFile.Clean2_8IconRes == 0)
         {
-            float _version = float.Parse(m_ControlMgr.m_DBMgr.F_GetStrById(50009));
+            float _version = float.Parse(m_ControlMgr.m_DBMgr.F_GetStrById(50009), CultureInfo.InvariantCulture);
             if (_version > 2.7f)
             {
                 string _iconPath = Path.Combine(m_ControlMgr.m_DBMgr.V_ResPath, "icon");

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Builds the machine-specific bars and jackpot displays once in Start, then reacts to race,
@@ -112,7 +113,7 @@ public class SlotsAndRewardMgr : ViewBase, EventHandler {
         // -20; a value float.Parse cannot read throws.
         if (m_ControlMgr.m_DBMgr.m_slotsDB.V_addIconBgDown != string.Empty)
         {
-            BGDown.localPosition = new Vector3(BGDown.localPosition.x, BGDown.localPosition.y - float.Parse(m_ControlMgr.m_DBMgr.m_slotsDB.V_addIconBgDown), BGDown.localPosition.z);
+            BGDown.localPosition = new Vector3(BGDown.localPosition.x, BGDown.localPosition.y - float.Parse(m_ControlMgr.m_DBMgr.m_slotsDB.V_addIconBgDown, CultureInfo.InvariantCulture), BGDown.localPosition.z);
         }
     }
 

@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 public class SlotsMachineDB : DataBase
 {
@@ -1524,7 +1525,7 @@ public class SlotsMachineDB : DataBase
 			}
             //--
             //设置中奖值
-            m_lastWin = float.Parse(root.Attributes["win"].Value);
+            m_lastWin = float.Parse(root.Attributes["win"].Value, CultureInfo.InvariantCulture);
             if (root.Attributes["props"] != null)
             {
                 m_IfWildProp = false;
@@ -1814,7 +1815,7 @@ public class SlotsMachineDB : DataBase
                     m_IsNewFreeSpin = false;
                     string[] temp = root.Attributes["freerst"].Value.Split(',');
                     m_FreeEndAllNum = int.Parse(temp[0]);
-                    m_FreeEndWin = float.Parse(temp[1]);
+                    m_FreeEndWin = float.Parse(temp[1], CultureInfo.InvariantCulture);
                     m_NowMission.FreeAll = m_FreeEndAllNum;
                     m_NowMission.FreeBonusAll = m_FreeEndWin;
                     CleanAllLockWild();
@@ -1823,7 +1824,7 @@ public class SlotsMachineDB : DataBase
                 {
                     string[] temp = root.Attributes["freerst"].Value.Split(',');
                     m_FreeEndAllNum = int.Parse(temp[0]);
-                    m_FreeEndWin = float.Parse(temp[1]);
+                    m_FreeEndWin = float.Parse(temp[1], CultureInfo.InvariantCulture);
                     m_NowMission.FreeAll = m_FreeEndAllNum;
                     m_NowMission.FreeBonusAll = m_FreeEndWin;
                 }
@@ -2275,7 +2276,7 @@ public class SlotsMachineDB : DataBase
                                     m_HotSymbolTime = int.Parse(temp[0]);
                                     m_HotSymbolIcon = int.Parse(temp[1]);
                                     m_HotSymbolPos.Clear();
-                                    m_HotSymbolBonusPer = float.Parse(temp[2]);
+                                    m_HotSymbolBonusPer = float.Parse(temp[2], CultureInfo.InvariantCulture);
                                     // An empty fourth field means no hot cells this spin.
                                     // Otherwise the fifth field is the bonus for those cells.
                                     if (temp[3] == string.Empty)
@@ -2289,7 +2290,7 @@ public class SlotsMachineDB : DataBase
                                         {
                                             m_HotSymbolPos.Add(int.Parse(s2));
                                         }
-                                        m_HotSymbolBonus = float.Parse(temp[4]);
+                                        m_HotSymbolBonus = float.Parse(temp[4], CultureInfo.InvariantCulture);
                                         m_IfHotSymbolOnce = true;
                                     }
                                     m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.HotSymbol, null, null);
@@ -2344,7 +2345,7 @@ public class SlotsMachineDB : DataBase
                                     {
                                         m_PositionBonusPos.Add(int.Parse(s2));
                                     }
-                                    m_PositionBonusBonus = float.Parse(temp[1]);
+                                    m_PositionBonusBonus = float.Parse(temp[1], CultureInfo.InvariantCulture);
                                     m_IfPositionBonusOnce = true;
                                     // The bonus is split evenly over the cells, so 30 over 3 cells
                                     // gives 10 each. The empty check above keeps the count from
@@ -2408,7 +2409,7 @@ public class SlotsMachineDB : DataBase
                                 string[] temp2 = temp[0].Split(',');
                                 // GeniesCollect data is "cells_count_full_flag". The count arrives
                                 // as a float string and is truncated.
-                                int TempNum = (int)float.Parse(temp[1]);
+                                int TempNum = (int)float.Parse(temp[1], CultureInfo.InvariantCulture);
                                 m_IconFullNum = int.Parse(temp[2]);
                                 m_IfGetMiniGame = temp[3] == "1" ? true : false;
                                 if (m_IfGetMiniGame)
@@ -2494,8 +2495,8 @@ public class SlotsMachineDB : DataBase
                                 string[] temp = PlayTemp2[1].Split('_');
                                 m_WalletIcon = int.Parse(temp[0]);
                                 m_WalletIconBonus = temp[2];
-                                int TempNum = (int)float.Parse(temp[3]);
-                                int NowNum = (int)float.Parse(temp[6]);
+                                int TempNum = (int)float.Parse(temp[3], CultureInfo.InvariantCulture);
+                                int NowNum = (int)float.Parse(temp[6], CultureInfo.InvariantCulture);
                                 if (NowNum > 0)
                                 {
                                     m_IconColl = NowNum;
@@ -2539,7 +2540,7 @@ public class SlotsMachineDB : DataBase
                                 {
                                     m_IconFullNumOld = m_IconFullNum;
                                 }
-                                m_IconBonus = float.Parse(temp[5]);
+                                m_IconBonus = float.Parse(temp[5], CultureInfo.InvariantCulture);
                             }
                             break;
                         case EM_NewPlayType.NtoNWild:
@@ -2575,9 +2576,9 @@ public class SlotsMachineDB : DataBase
                                 m_NowMission.OneJackPotGo = int.Parse(temp[0]);
                                 m_NowMission.OneJackPotAll = int.Parse(temp[1]);
                                 string[] temp2 = temp[2].Split(',');
-                                m_NowMission.OneJackPotMinor = float.Parse(temp2[0]);
-                                m_NowMission.OneJackPotMajor = float.Parse(temp2[1]);
-                                m_NowMission.OneJackPotMega = float.Parse(temp2[2]);
+                                m_NowMission.OneJackPotMinor = float.Parse(temp2[0], CultureInfo.InvariantCulture);
+                                m_NowMission.OneJackPotMajor = float.Parse(temp2[1], CultureInfo.InvariantCulture);
+                                m_NowMission.OneJackPotMega = float.Parse(temp2[2], CultureInfo.InvariantCulture);
                                 // Collect entries are "cell-value" pairs. A cell repeated within
                                 // one reply throws, because the pairs are added with Add.
                                 if (temp.Length > 3 && temp[3] != string.Empty)
@@ -2601,7 +2602,7 @@ public class SlotsMachineDB : DataBase
                                 {
                                     m_IfOneJackPotBonus = true;
                                     m_OneJackPotBonusType = int.Parse(temp[4]);
-                                    m_OneJackPotBonusValue = double.Parse(temp[5]);
+                                    m_OneJackPotBonusValue = double.Parse(temp[5], CultureInfo.InvariantCulture);
                                 }
                                 else
                                 {
@@ -2631,7 +2632,7 @@ public class SlotsMachineDB : DataBase
                                     tempData.DragonsIndex = int.Parse(tempDragons3[0]);
                                     tempData.DragonsAll = int.Parse(tempDragons3[1]);
                                     tempData.DragonsGo = int.Parse(tempDragons3[2]);
-                                    tempData.DragonsBet = float.Parse(tempDragons3[3]);
+                                    tempData.DragonsBet = float.Parse(tempDragons3[3], CultureInfo.InvariantCulture);
                                     m_DragonsData.Add(int.Parse(tempDragons3[0]), tempData);
                                 }
                                 if (tempDragons[1] != string.Empty)
@@ -2646,8 +2647,8 @@ public class SlotsMachineDB : DataBase
                                         m_IsDragons = true;
                                     }
                                 }
-                                m_DragonsShowBonus = float.Parse(tempDragons[2]);
-                                m_DragonsBonus = float.Parse(tempDragons[3]);
+                                m_DragonsShowBonus = float.Parse(tempDragons[2], CultureInfo.InvariantCulture);
+                                m_DragonsBonus = float.Parse(tempDragons[3], CultureInfo.InvariantCulture);
                             }
                             else
                             {
@@ -2668,18 +2669,18 @@ public class SlotsMachineDB : DataBase
                                 if (temp.Length > 1)
                                 {
                                     string[] tempJack = temp[0].Split(',');
-                                    m_NowMission.AllJackPotMinor = double.Parse(tempJack[0]);
-                                    m_NowMission.AllJackPotMajor = double.Parse(tempJack[1]);
-                                    m_NowMission.AllJackPotMega = double.Parse(tempJack[2]);
+                                    m_NowMission.AllJackPotMinor = double.Parse(tempJack[0], CultureInfo.InvariantCulture);
+                                    m_NowMission.AllJackPotMajor = double.Parse(tempJack[1], CultureInfo.InvariantCulture);
+                                    m_NowMission.AllJackPotMega = double.Parse(tempJack[2], CultureInfo.InvariantCulture);
                                     m_NowMission.AllJackPotType = int.Parse(temp[1]);
-                                    m_NowMission.AllJackPotBonus = double.Parse(temp[2]);
+                                    m_NowMission.AllJackPotBonus = double.Parse(temp[2], CultureInfo.InvariantCulture);
                                 }
                                 else
                                 {
                                     string[] tempJack = temp[0].Split(',');
-                                    m_NowMission.AllJackPotMinor = double.Parse(tempJack[0]);
-                                    m_NowMission.AllJackPotMajor = double.Parse(tempJack[1]);
-                                    m_NowMission.AllJackPotMega = double.Parse(tempJack[2]);
+                                    m_NowMission.AllJackPotMinor = double.Parse(tempJack[0], CultureInfo.InvariantCulture);
+                                    m_NowMission.AllJackPotMajor = double.Parse(tempJack[1], CultureInfo.InvariantCulture);
+                                    m_NowMission.AllJackPotMega = double.Parse(tempJack[2], CultureInfo.InvariantCulture);
                                 }
                             }
                             break;
@@ -2758,8 +2759,8 @@ public class SlotsMachineDB : DataBase
                     temp4 = s.Split('_');
                     newdata.JackPotGo = int.Parse(temp4[1]);
                     newdata.JackPotAll = int.Parse(temp4[2]);
-                    newdata.JackPotValue = float.Parse(temp4[3]);
-                    newdata.JackPotBonus = float.Parse(temp4[4]);
+                    newdata.JackPotValue = float.Parse(temp4[3], CultureInfo.InvariantCulture);
+                    newdata.JackPotBonus = float.Parse(temp4[4], CultureInfo.InvariantCulture);
                     m_JackPotData.Add(int.Parse(temp4[0]), newdata);
                 }
             }
@@ -2801,7 +2802,7 @@ public class SlotsMachineDB : DataBase
             }
             if (root.Attributes["ic_bonus"] != null)
             {
-                m_IconBonus = float.Parse(root.Attributes["ic_bonus"].Value);
+                m_IconBonus = float.Parse(root.Attributes["ic_bonus"].Value, CultureInfo.InvariantCulture);
             }
             if (root.Attributes["ic_coll"] != null)
             {
@@ -2918,8 +2919,8 @@ public class SlotsMachineDB : DataBase
             temp = s.Split('_');
             newdata.JackPotGo = int.Parse(temp[1]);
             newdata.JackPotAll = int.Parse(temp[2]);
-            newdata.JackPotValue = float.Parse(temp[3]);
-            m_JackPotMinBet = float.Parse(temp[4]);
+            newdata.JackPotValue = float.Parse(temp[3], CultureInfo.InvariantCulture);
+            m_JackPotMinBet = float.Parse(temp[4], CultureInfo.InvariantCulture);
             // A repeated id throws, because Add is used.
             m_JackPotData.Add(int.Parse(temp[0]), newdata);
         }
@@ -3001,7 +3002,7 @@ public class SlotsMachineDB : DataBase
             newdata.DragonsIndex = int.Parse(temp[0]);
             newdata.DragonsAll = int.Parse(temp[1]);
             newdata.DragonsGo = int.Parse(temp[2]);
-            newdata.DragonsBet = float.Parse(temp[3]);
+            newdata.DragonsBet = float.Parse(temp[3], CultureInfo.InvariantCulture);
             m_DragonsData.Add(int.Parse(temp[0]), newdata);
         }
         if (TempStr[1] != string.Empty)
@@ -3016,8 +3017,8 @@ public class SlotsMachineDB : DataBase
                 m_IsDragons = true;
             }
         }
-        m_DragonsShowBonus = float.Parse(TempStr[2]);
-        m_DragonsBonus = float.Parse(TempStr[3]);
+        m_DragonsShowBonus = float.Parse(TempStr[2], CultureInfo.InvariantCulture);
+        m_DragonsBonus = float.Parse(TempStr[3], CultureInfo.InvariantCulture);
     }
     public int F_GetDragonsCount()
     {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 
 public class SlotsWinLineMgr : ViewBase, EventHandler
 {
@@ -949,7 +950,7 @@ public class SlotsWinLineMgr : ViewBase, EventHandler
             {
                 // The line bonus must be numeric text, or float.Parse throws. A bonus of 0 or less
                 // leaves the label hidden.
-                if (float.Parse(m_showListNew[m_ShowLineIndex].F_GetLineBonus()) > 0)
+                if (float.Parse(m_showListNew[m_ShowLineIndex].F_GetLineBonus(), CultureInfo.InvariantCulture) > 0)
                 {
                     SlotLinePre.SetActive(true);
                     SlotLineIdLab.text = m_showListNew[m_ShowLineIndex].F_GetLineId();
