@@ -1,5 +1,6 @@
 using System.Collections;
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Collections.Generic;
 using UnityEngine;
@@ -88,7 +89,7 @@ namespace NetManager
                 foreach (DictionaryEntry de in Parameter)
                 {
                     // A null value in Parameter throws here, and the request is never sent.
-                    par.AddField(de.Key.ToString(), de.Value.ToString());
+                    par.AddField(de.Key.ToString(), ((IConvertible)de.Value).ToString(CultureInfo.InvariantCulture));
                     
                 }
             }
@@ -158,7 +159,7 @@ namespace NetManager
                     {
                         Url = Url + "&";
                     }
-                    Url = Url + de.Key.ToString() + "="+de.Value.ToString();
+                    Url = Url + de.Key.ToString() + "="+((IConvertible)de.Value).ToString(CultureInfo.InvariantCulture);
                 }
             }
             StartCoroutine(GetInfo(Url, callBackFun));
