@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -78,6 +79,27 @@ public class SlotTests
 		host.Server.Stop();
 		Assert.Equal(4960, host.Server.Player.Coins);
 		Assert.Contains("Console/GoldNum: 4,960\n", screen);
+	}
+
+	[Fact]
+	public void ADecimalBetIsReadAndChargedAlikeWhereTheDecimalSeparatorIsAComma()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			string player = File.ReadAllText(Path.Combine(ServerReplies(), "getPlayerInfo.xml")).Replace("bet=\"1,2,5\"", "bet=\"0.5,1,2\"");
+			string loading = File.ReadAllText(Path.Combine(ServerReplies(), "getLoadingInfo.xml")).Replace("bet=\"1,2,5\"", "bet=\"0.5,1,2\"");
+			Program host = Start("getPlayerInfo.xml", player, "getLoadingInfo.xml", loading, "spin/01_nowin.xml", NoWin);
+			Assert.Contains("Console/TotalBet: 10\n", host.Execute("click GameConsole_pre.OnClickMinus"));
+			Spin(host, 10);
+			host.Server.Stop();
+			Assert.Equal(4990, host.Server.Player.Coins);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]
@@ -226,6 +248,23 @@ public class SlotTests
 		Assert.Contains("Console/WinNum: 40\n", screen);
 		Assert.Contains("Console/GoldNum: 5,020\n", screen);
 		Assert.Equal(5020, host.Server.Player.Coins);
+	}
+
+	[Fact]
+	public void AScatterSpeedUpCountedToThreeWithOneScatterOnTheReelsLetsTheNextSpinGoOn()
+	{
+		Program host = StartTests.Boot("spin/01_nowin.xml", Result("icons=\"13,2,3,4,5,6,7,8,9,10,1,2,3,4,5\" win=\"0\" line=\"\" special=\"\""));
+		string pack = File.ReadAllText(Path.Combine(Engine.AssetsRoot, "StreamingAssets", "ms", "WonderlandParty.assetbundle"));
+		Directory.CreateDirectory(Path.Combine(Engine.PersistentDataPath, "ms"));
+		File.WriteAllText(Path.Combine(Engine.PersistentDataPath, "ms", "WonderlandParty.assetbundle"),
+			pack.Replace("speedUp=\"\" speedSound=\"\" speedFiveSound=\"\" ScattarNum=\"0\" speedUpType=\"\" firstSpeedUp=\"\"",
+				"speedUp=\"SpeedUp\" speedSound=\"\" speedFiveSound=\"\" ScattarNum=\"3\" speedUpType=\"\" firstSpeedUp=\"FirstSpeedUp\""));
+		host.Execute("wait 15");
+		Spin(host, 15);
+		string screen = Spin(host, 15);
+		host.Server.Stop();
+		Assert.Equal(2, Spins(host));
+		Assert.Contains("Console/GoldNum: 4,960\n", screen);
 	}
 
 	static string ServerReplies()

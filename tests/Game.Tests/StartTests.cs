@@ -54,4 +54,14 @@ public class StartTests
 		Assert.Contains("[scene Game]", screen);
 		Assert.Contains("Console/GoldNum: 5,000", screen);
 	}
+
+	[Fact]
+	public void AFractionalIconBonusInTheMachineListStillReachesTheSlotMachine()
+	{
+		string loading = File.ReadAllText(Path.Combine(Engine.AssetsRoot, "..", "stubs", "GameServer", "replies", "getLoadingInfo.xml"));
+		Program host = Boot("getLoadingInfo.xml", loading.Replace("sv=\"1.0\"", "sv=\"1.0\" ic_bonus=\"1.5\""));
+		string screen = host.Execute("wait 15");
+		host.Server.Stop();
+		Assert.Contains("[scene Game]", screen);
+	}
 }
