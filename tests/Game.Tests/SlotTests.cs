@@ -55,6 +55,14 @@ public class SlotTests
 		return string.Join(",", icons);
 	}
 
+	/// <summary>The shipped pack with one of its settings changed, downloaded into the data folder.</summary>
+	static void OwnPack(string setting, string changed)
+	{
+		string pack = File.ReadAllText(Path.Combine(Engine.AssetsRoot, "StreamingAssets", "ms", "WonderlandParty.assetbundle"));
+		Directory.CreateDirectory(Path.Combine(Engine.PersistentDataPath, "ms"));
+		File.WriteAllText(Path.Combine(Engine.PersistentDataPath, "ms", "WonderlandParty.assetbundle"), pack.Replace(setting, changed));
+	}
+
 	[Fact]
 	public void BetPlusAndMinusStepThroughTheLevelsBetsAndTheSpinCostsLinesTimesBet()
 	{
@@ -233,9 +241,7 @@ public class SlotTests
 	{
 		// Result 3 of the prizes 10..50 (each twice on the wheel): the wheel stops on 40, the spin's win.
 		Program host = StartTests.Boot("spin/01_turntable.xml", Result("icons=\"13,2,3,4,5,6,7,13,9,10,1,2,3,4,13\" win=\"40\" line=\"\" special=\"\" play=\"37:3_10,20,30,40,50\""));
-		string pack = File.ReadAllText(Path.Combine(Engine.AssetsRoot, "StreamingAssets", "ms", "WonderlandParty.assetbundle"));
-		Directory.CreateDirectory(Path.Combine(Engine.PersistentDataPath, "ms"));
-		File.WriteAllText(Path.Combine(Engine.PersistentDataPath, "ms", "WonderlandParty.assetbundle"), pack.Replace("TurntableType=\"\"", "TurntableType=\"1\""));
+		OwnPack("TurntableType=\"\"", "TurntableType=\"1\"");
 		host.Execute("wait 15");
 		string screen = Spin(host, 16);
 		Assert.Contains("[alert TurntableScattar]", screen);
@@ -254,11 +260,8 @@ public class SlotTests
 	public void AScatterSpeedUpCountedToThreeWithOneScatterOnTheReelsLetsTheNextSpinGoOn()
 	{
 		Program host = StartTests.Boot("spin/01_nowin.xml", Result("icons=\"13,2,3,4,5,6,7,8,9,10,1,2,3,4,5\" win=\"0\" line=\"\" special=\"\""));
-		string pack = File.ReadAllText(Path.Combine(Engine.AssetsRoot, "StreamingAssets", "ms", "WonderlandParty.assetbundle"));
-		Directory.CreateDirectory(Path.Combine(Engine.PersistentDataPath, "ms"));
-		File.WriteAllText(Path.Combine(Engine.PersistentDataPath, "ms", "WonderlandParty.assetbundle"),
-			pack.Replace("speedUp=\"\" speedSound=\"\" speedFiveSound=\"\" ScattarNum=\"0\" speedUpType=\"\" firstSpeedUp=\"\"",
-				"speedUp=\"SpeedUp\" speedSound=\"\" speedFiveSound=\"\" ScattarNum=\"3\" speedUpType=\"\" firstSpeedUp=\"FirstSpeedUp\""));
+		OwnPack("speedUp=\"\" speedSound=\"\" speedFiveSound=\"\" ScattarNum=\"0\" speedUpType=\"\" firstSpeedUp=\"\"",
+			"speedUp=\"SpeedUp\" speedSound=\"\" speedFiveSound=\"\" ScattarNum=\"3\" speedUpType=\"\" firstSpeedUp=\"FirstSpeedUp\"");
 		host.Execute("wait 15");
 		Spin(host, 15);
 		string screen = Spin(host, 15);
