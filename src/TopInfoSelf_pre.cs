@@ -41,8 +41,8 @@ public class TopInfoSelf_pre : ViewBase
     private string m_gold = "ConisImg";
 
     /// <summary>
-    /// Does all the setup here instead of Start. F_StartGetIcon runs even when no row was found,
-    /// and it reads m_info.
+    /// Does all the setup here instead of Start. F_StartGetIcon runs only when a row was found, as
+    /// it reads m_info.
     /// </summary>
     public void F_initTopInfo(EM_TopStyle style, EM_TopStyle left)
     {
@@ -53,8 +53,8 @@ public class TopInfoSelf_pre : ViewBase
         if (m_info != null)
         {
             ShowInfo();
+            F_StartGetIcon();
         }
-        F_StartGetIcon();
     }
 
     private void Start()
@@ -92,8 +92,7 @@ public class TopInfoSelf_pre : ViewBase
         if (m_info.vipLv > 0)
         {
             VipObj.SetActive(true);
-            // Fills the localized VIP text with an empty string, so the level number is not shown.
-            VipLv.text = string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(30022), string.Empty);
+            VipLv.text = string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(30022), m_info.vipLv);
         } else
         {
             VipObj.SetActive(false);
@@ -111,10 +110,10 @@ public class TopInfoSelf_pre : ViewBase
     public void F_StartGetIcon()
     {
         // m_IfIcon ends avatar work once an icon is set, and m_IsDownLoadIcon allows only one
-        // download in flight. A FBId of "0" means no avatar.
+        // download in flight. A FBId of "0", or none when the player has no row, means no avatar.
         if (!m_IfIcon)
         {
-            if (m_info.FBId != "0")
+            if (m_info.FBId != null && m_info.FBId != "0")
             {
                 if (m_ControlMgr.m_AtlasMgr.F_IsImgInResDic(m_info.FBId, "AllPngWH"))
                 {

@@ -91,8 +91,7 @@ public class TopInfo_pre : ViewBase
 
 		if(m_info.vipLv >0) {
 			VipObj.SetActive(true);
-			// The VIP label text comes from string id 30022 and does not depend on vipLv.
-			VipLv.text = string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(30022),string.Empty);
+			VipLv.text = string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(30022),m_info.vipLv);
 		}else {
 			VipObj.SetActive(false);
 		}

@@ -174,14 +174,15 @@ public class SocialTests
 
 	/// <summary>
 	/// The Top 100 window opens on the level board of this week; its clicks switch to the best-win
-	/// board and to all time, each from the server's lists, with the player's own row.
+	/// board and to all time, each from the server's lists, with the player's own row and VIP levels;
+	/// a board without the player's row shows none and throws nothing.
 	/// </summary>
 	[Fact]
 	public void TheTop100BoardsAndPeriodsAreSwitched()
 	{
 		string Board(string name, string value, string period) =>
-			"<" + name + period + "><player sort=\"1\" id=\"2001\" aid=\"0\" " + value + " acc=\"" + name + period + "\" vipid=\"0\"/>" +
-			"<self sort=\"20\" id=\"1001\" aid=\"0\" " + value + " acc=\"You\" vipid=\"0\"/></" + name + period + ">";
+			"<" + name + period + "><player sort=\"1\" id=\"2001\" aid=\"0\" " + value + " acc=\"" + name + period + "\" vipid=\"3\"/>" +
+			"<self sort=\"20\" id=\"1001\" aid=\"0\" " + value + " acc=\"You\" vipid=\"2\"/></" + name + period + ">";
 		Program host = StartTests.Boot("getPlayerRank.xml", "<root>" + Board("rank_lvl", "lvl=\"58\"", "_week") +
 			Board("rank_win", "win=\"900\"", "_week") + Board("rank_win", "win=\"2500000\"", "") + "</root>");
 		host.Execute("wait 15");
@@ -190,6 +191,11 @@ public class SocialTests
 		string level = host.Execute("wait 1");
 		string win = host.Execute("click Top100_pre.OnClickWin");
 		string allTime = host.Execute("click Top100_pre.OnClickAll");
+		StringWriter errors = new StringWriter();
+		TextWriter console = System.Console.Error;
+		System.Console.SetError(errors);
+		host.Execute("click Top100_pre.OnClickRatio");
+		System.Console.SetError(console);
 		host.Server.Stop();
 
 		Assert.Contains("top_0/UserName: rank_lvl_week", level);
@@ -198,5 +204,8 @@ public class SocialTests
 		Assert.Contains("top_0/UserName: rank_win", allTime);
 		Assert.Contains("top_0/UserLevel: 2,500,000", allTime);
 		Assert.Contains("TopInfoSelf_pre/RankNum: 20", allTime);
+		Assert.Contains("top_0/VipLv: VIP 3", level);
+		Assert.Contains("TopInfoSelf_pre/VipLv: VIP 2", level);
+		Assert.DoesNotContain("Exception", errors.ToString());
 	}
 }
