@@ -168,13 +168,17 @@ namespace NetManager
         /// <summary>
         /// There is no NetLostAlert switch here, so a network error always goes through
         /// HandleErrInfo. On timeout IsNetTimeOut has already passed "&lt;root&gt;&lt;/root&gt;" to
-        /// the callback, and the callback runs again when the request ends.
+        /// the callback, so it is not called again.
         /// </summary>
         IEnumerator GetInfo(string url, RequestCallbackStringTable callBackFun)
         {
             WWW GetUrl = new WWW(url);
             long starttime = DateTime.Now.Ticks;
             yield return StartCoroutine(IsNetTimeOut(GetUrl, starttime, callBackFun));
+            if (!GetUrl.isDone)
+            {
+                yield break;
+            }
             if (GetUrl.error == null)
             {
                 if (callBackFun != null)
@@ -347,8 +351,8 @@ namespace NetManager
         }
 
         /// <summary>
-        /// Same timing as IsNetTimeOut2, but on timeout it also logs and passes
-        /// "&lt;root&gt;&lt;/root&gt;" to the callback, which GetInfo then calls again.
+        /// Same timing as IsNetTimeOut2, but on timeout it also logs, passes
+        /// "&lt;root&gt;&lt;/root&gt;" to the callback and stops without waiting for the request.
         /// </summary>
         IEnumerator IsNetTimeOut(WWW NetRequest, long startTime, RequestCallbackStringTable callBackFun, bool NetLostAlert = true)
         {
@@ -368,7 +372,7 @@ namespace NetManager
                         {
                             callBackFun.Invoke("<root></root>");
                         }
-                        break;
+                        yield break;
                     }
                 }
                 if (DateTime.Now.Ticks - startTime >= m_TimeOutReload)
